@@ -139,7 +139,7 @@ public class AttackForPlayer : MonoBehaviour {
                         if (Global.freeMove > 0)
                         {
                             Global.freeMove--;
-                            Transform t = GameInterface.player.nodes[0].gameObject.transform.Find("系统加防状态PFB");
+                            Transform t = GameInterface.player.nodes[0].gameObject.transform.Find("系统加防状态PFB(Clone)");
                             if (t != null)
                             {
                                 Object.Destroy(t.gameObject);

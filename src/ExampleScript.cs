@@ -127,9 +127,6 @@ public class ExampleScript:MonoBehaviour
                     break;
 
                 case "YOUR_DOUBLE_SCENE_ID":
-                        PlayStop.instance.Play();
-                        Camera.main.GetComponent<GameScene>().GameOver();
-
                     break;
 
                 default:

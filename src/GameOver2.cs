@@ -62,6 +62,7 @@ public class GameOver_ExitMap : MonoBehaviour
                     httpManager.HTTPSTATE = HTTP_STATE.NULL;
                     Global.killCount = 0;
                     Global.stoneCount = 0;
+                    Global.coinCurrentGame = 0;
                     // Resets the run counters and sets -1 as the level and Map01 as the next
                     // scene, so the next run starts from the first map.
                     Global.currentMapLevel = -1;

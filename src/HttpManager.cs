@@ -107,6 +107,7 @@ public class HttpManager
                         hero.level = int.Parse(response.HerosList[i].Level);
                         hero.starLevel = int.Parse(response.HerosList[i].StarLevel);
                         hero.killCount = int.Parse(response.HerosList[i].KillCount);
+                        hero.isLocked = bool.Parse(response.HerosList[i].IsLocked);
 
                         Global.playerData.herosList.Add(hero);
                     }
@@ -1016,6 +1017,7 @@ public class HttpManager
                         hero.level = int.Parse(response.HerosList[i].Level);
                         hero.starLevel = int.Parse(response.HerosList[i].StarLevel);
                         hero.killCount = int.Parse(response.HerosList[i].KillCount);
+                        hero.isLocked = bool.Parse(response.HerosList[i].IsLocked);
 
                         Global.playerData.herosList.Add(hero);
                     }

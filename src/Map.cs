@@ -20,6 +20,7 @@ public class Map
     /// </summary>
     public void InitMap()
     {
+        CreateMapBrick(mapCenter, new Vector3(0, 1, 0));
     }
 
     /// <summary>

@@ -298,7 +298,7 @@ public class Node : MonoBehaviour
             if (this.gameObject.transform.tag.Equals("monster"))
             {
                 gameScene.CreateItem(this.gameObject.transform.position);
-                GameInterface.GetSceneUI().SetKillCount(Global.killCount++);
+                GameInterface.GetSceneUI().SetKillCount(++Global.killCount);
             }
             else if (this.gameObject.transform.tag.Equals("player"))
             {
@@ -369,7 +369,7 @@ public class Node : MonoBehaviour
             if (this.gameObject.transform.tag.Equals("monster"))
             {
                 gameScene.CreateItem(this.gameObject.transform.position);
-                GameInterface.GetSceneUI().SetKillCount(Global.killCount++);
+                GameInterface.GetSceneUI().SetKillCount(++Global.killCount);
             }
             else if (this.gameObject.transform.tag.Equals("player"))
             {
@@ -455,7 +455,7 @@ public class Node : MonoBehaviour
                 if (this.gameObject.transform.tag.Equals("monster"))
                 {
                     gameScene.CreateItem(this.gameObject.transform.position);
-                    GameInterface.GetSceneUI().SetKillCount(Global.killCount++);
+                    GameInterface.GetSceneUI().SetKillCount(++Global.killCount);
                 }
                 else if (this.gameObject.transform.tag.Equals("player"))
                 {

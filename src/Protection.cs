@@ -16,7 +16,7 @@ public class Protection : MonoBehaviour
             this.gameObject.GetComponent<DelItem>().isDead = true;
             // At most one shield visual is created, but every pickup adds one charge, so charges
             // stack.
-            if (GameInterface.player.gameObject.transform.Find("系统加防状态PFB(Clone)") == null)
+            if (GameInterface.player.nodes[0].gameObject.transform.Find("系统加防状态PFB(Clone)") == null)
             {
                 GameObject ddd = Instantiate(Resources.Load("系统加防状态PFB")) as GameObject;
                 ddd.transform.parent = GameInterface.player.nodes[0].gameObject.transform;

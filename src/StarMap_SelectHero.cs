@@ -50,6 +50,6 @@ public class StarMap_SelectHero : MonoBehaviour {
 
     void UpdatePropertyUI()
     {
-        selectCount.GetComponent<SelectCount>().UpdatePropertyUI();
+        selectCount.GetComponent<SelectCount>().FlashUI_StartScene_SelectHero();
     }
 }
