@@ -128,6 +128,19 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>() where T : Component
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+            {
+                if (c is T t && !c.destroyed)
+                {
+                    found.Add(t);
+                }
+            }
+            return found.ToArray();
+        }
+
         internal IEnumerable<Component> AllComponents()
         {
             return components.ToArray();
