@@ -131,6 +131,7 @@ public class HttpManager
                     Global.ZhaDan_Level = int.Parse(response.ZhaDan_Level);
 
                     Global.maxMapLevel = int.Parse(response.MapMaxLevel);
+                    Global.nextScene = "Map01";
 
                     // The file is deleted and rewritten so that it holds only the id the server
                     // just returned.
