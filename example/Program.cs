@@ -96,7 +96,16 @@ namespace Example
                         MethodInfo m = c.GetType().GetMethod(words[2], BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
                         if (m != null)
                         {
-                            m.Invoke(c, null);
+                            try
+                            {
+                                m.Invoke(c, null);
+                            }
+                            catch (TargetInvocationException e)
+                            {
+                                // As with Unity's UI buttons, the handler's exception is logged and play goes on.
+                                Engine.Exceptions.Add(e.InnerException);
+                                Console.Error.WriteLine(e.InnerException);
+                            }
                             return "ok";
                         }
                     }
