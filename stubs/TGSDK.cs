@@ -1,5 +1,6 @@
 // Stand-in for the Together ad network SDK (TGSDK). It serves the scene ids the host lists in
-// ServedScenes, shows an ad at once and reports it watched to the end; nothing goes over the network.
+// ServedScenes, shows an ad at once and reports it watched to the end (award true); nothing goes over
+// the network.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -18,8 +19,6 @@ namespace Together
     {
         /// <summary>Scene ids the network serves, in order; empty serves no ad (stand-in only).</summary>
         public static List<string> ServedScenes = new List<string>();
-        /// <summary>Whether a shown ad is watched to the end (stand-in only).</summary>
-        public static bool WatchToEnd = true;
 
         public static Action<string> SDKInitFinishedCallback;
         public static Action<string> PreloadAdSuccessCallback;
@@ -62,7 +61,7 @@ namespace Together
         {
             Debug.Log("[TGSDK] ShowAd " + sceneId);
             AdShowSuccessCallback?.Invoke(sceneId, "shown");
-            AdCloseCallback?.Invoke(sceneId, "closed", WatchToEnd);
+            AdCloseCallback?.Invoke(sceneId, "closed", true);
         }
 
         public static void CloseBanner(string sceneId)

@@ -27,7 +27,6 @@ public abstract class GameTest : IDisposable
         GameInterface.rand = new System.Random(7);
         Engine.DataPath = DataDir;
         TGSDK.ServedScenes = Program.AdScenes.ToList();
-        TGSDK.WatchToEnd = true;
         Scenes.Register();
     }
 

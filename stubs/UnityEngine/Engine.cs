@@ -186,7 +186,7 @@ namespace UnityEngine
             SendMouse(go, "OnMouseExit");
         }
 
-        public static void SendMouse(GameObject go, string message)
+        static void SendMouse(GameObject go, string message)
         {
             if (go != null && go.activeInHierarchy)
             {

@@ -54,9 +54,8 @@ namespace UnityEngine
     {
         public Material material = new Material("Default");
         public bool enabled = true;
-        public Bounds meshBounds;
 
-        public virtual Bounds bounds { get { return meshBounds; } }
+        public virtual Bounds bounds { get { return new Bounds(); } }
     }
 
     public class MeshRenderer : Renderer
@@ -68,7 +67,7 @@ namespace UnityEngine
         public Sprite sprite;
         public int sortingOrder;
 
-        public override Bounds bounds { get { return sprite == null ? meshBounds : sprite.bounds; } }
+        public override Bounds bounds { get { return sprite == null ? new Bounds() : sprite.bounds; } }
     }
 
     public class TextMesh : Component
@@ -95,11 +94,8 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public int playCount;
-
         public void Play()
         {
-            playCount++;
         }
     }
 
