@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
-/// <summary>
-/// Requests and responses of the game server, one pair per HttpManager request. Every value is a
-/// string, as LitJson reads and writes them; heroes travel as SaveData_Hero.
-/// </summary>
+// Requests and responses of the game server, one pair per HttpManager request. Every value is a
+// string, as LitJson reads and writes them; heroes travel as SaveData_Hero.
 namespace Common
 {
     //用户登陆 1001
