@@ -80,6 +80,7 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
         Assert.Equal(new[] { 110101 }, Global.playerData.herosList.Where(h => !h.isLocked).Select(h => h.id));
         Assert.All(Global.playerData.herosList, h => Assert.Equal((1, 0, 0), (h.level, h.starLevel, h.killCount)));
         Assert.Equal(110101, Global.currentHero.id);
+        Assert.Equal("Map01", Global.nextScene);
         Assert.Equal((0, 0, 0), (Global.playerData.jewel, Global.maxMapLevel, Global.ZhaDan_Level));
         Assert.NotEqual("-1", Global.playerData.playerID);
         Assert.Equal(Global.playerData.playerID, SavedId());
