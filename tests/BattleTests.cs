@@ -7,8 +7,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A battle map started as the menu starts it: logged in, the party chosen, map level 0; WaitMap
-/// and startMap stand bare (the menus are built elsewhere) unless a test gives WaitMap its loader.
+/// A battle map started after the login: Map01 with the first hero through the menu and WaitMap,
+/// as the player enters it; another map or party loaded as WaitMap loads it, with the party the
+/// menu would have chosen.
 /// </summary>
 public abstract class BattleTest : GameTest
 {
@@ -23,25 +24,26 @@ public abstract class BattleTest : GameTest
     protected void StartMap(string map = "Map01", params int[] party)
     {
         Launch();
+        if (map == "Map01" && party.Length == 0)
+        {
+            Click("LoadScene_EnterStartMap");
+            Run(0.1f);
+            Click("StartScene_EnterWaitScene");
+            Run(3.1f);
+            Assert.Equal("Map01", Engine.ActiveScene);
+            return;
+        }
         Enter(map, party);
     }
 
     /// <summary>Loads the map as WaitMap would, after the login, with the party chosen in the menu.</summary>
     protected static void Enter(string map = "Map01", params int[] party)
     {
-        Engine.RegisterScene("WaitMap", () => Build.Camera());
-        Engine.RegisterScene("startMap", () => Build.Camera());
         Global.currentHerosList = (party.Length == 0 ? new[] { 110101 } : party).Select(id => new Hero { id = id, level = 1, starLevel = 1 }).ToList();
         Global.nextScene = map;
         Global.currentMapLevel = 0;
         Application.LoadLevel(map);
         Run(0.1f);
-    }
-
-    /// <summary>WaitMap with its loader, which raises the map level and loads Global.nextScene.</summary>
-    protected static void WaitMapLoads()
-    {
-        Engine.RegisterScene("WaitMap", () => Build.Add<WaitScene_LoadScene>(Build.Camera()));
     }
 
     /// <summary>The player's chain: its head and its nodes.</summary>
@@ -458,7 +460,6 @@ public class BattleJobTests : BattleTest
     public void AnalyticsReportEachMapCompletedBegunAndFailed()
     {
         StartMap();
-        WaitMapLoads();
         ClearWave();
         Run(5.1f);
         Call("JumpMapDialog", "Cancel");
@@ -467,7 +468,7 @@ public class BattleJobTests : BattleTest
         Lose();
         Click("Main Camera/gameOverPFB(Clone)/restart");
 
-        Assert.Equal(new[] { "[TalkingData] mission completed Map01", "[TalkingData] mission begin Map02", "[TalkingData] mission failed Map02" },
+        Assert.Equal(new[] { "[TalkingData] mission begin Map01", "[TalkingData] mission completed Map01", "[TalkingData] mission begin Map02", "[TalkingData] mission failed Map02" },
             Log.Where(line => line.StartsWith("[TalkingData] mission")).Select(line => line.TrimEnd()));
     }
 
@@ -709,7 +710,6 @@ public class BattleRuleTests : BattleTest
     public void RestartStepsTheMapLevelBackSoWaitMapReplaysTheSameMap()
     {
         StartMap();
-        WaitMapLoads();
         Lose();
 
         Click("Main Camera/gameOverPFB(Clone)/restart");
@@ -750,7 +750,7 @@ public class BattleRuleTests : BattleTest
         Click("Main Camera/gameOverPFB(Clone)/market");
         Run(0.06f);
         Assert.Equal("startMap", Engine.ActiveScene);
-        Assert.True(Global.StartScene_IsOpenMarket);
+        Assert.Equal(-6f, Find("UI/Market").transform.localPosition.z);
         Assert.Equal((50, 3), (Global.playerData.jewel, Global.playerData.coin));
     }
 }

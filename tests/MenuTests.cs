@@ -294,7 +294,6 @@ public class MenuTests : GameTest
     [Fact]
     public void EnteringAMapShowsItsIntroRaisesTheMapLevelAndLoadsIt()
     {
-        Engine.RegisterScene("Map01", () => Build.Camera());
         Launch();
         Enter();
         Press("StartScene_EnterWaitScene");
@@ -496,7 +495,6 @@ public class MenuTests : GameTest
     [Fact]
     public void ANewBestMapUnlocksTheHeroesOfThatProgress()
     {
-        Engine.RegisterScene("Map04", () => Build.Camera());
         Launch();
         Global.currentMapLevel = 2;
         Global.nextScene = "Map04";

@@ -115,12 +115,18 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
     public void HeroLevelUpTakesTheLevelTheServerAnswers()
     {
         Launch();
-
-        Assert.Equal(HTTP_STATE.COMPLETE, Send(h => h.Send_1003()));
-        Assert.Equal(HTTP_STATE.COMPLETE, Send(h => h.Send_1003()));
+        Click("LoadScene_EnterStartMap");
+        Run(0.1f);
+        Click("StartScene_OpenLevelUp");
+        for (int i = 0; i < 2; i++)
+        {
+            Click("StartScene_Button_LevelUp");
+            Run(0.04f);
+        }
 
         Assert.Equal((3, 0, 0), (First().level, First().starLevel, First().killCount));
         Assert.Equal(3, Global.currentHero.level);
+        Assert.Equal("3", Find("TextLevel").GetComponent<UnityEngine.TextMesh>().text);
         Assert.Equal(0, Global.playerData.jewel);
     }
 
