@@ -494,6 +494,7 @@ public class SaveData_PlayerData
             temp.StarLevel = Global.playerData.herosList[i].starLevel.ToString();
             herosList.Add(temp);
         }
+        playerId = Global.playerData.playerID;
         coin = Global.playerData.coin.ToString();
         jewel = Global.playerData.jewel.ToString();
         _BaoXiang_Level = Global.BaoXiang_Level.ToString();

@@ -219,6 +219,7 @@ public class HttpManager
                     Global.playerData.herosList.Add(hero);
                 }
 
+                Global.playerData.playerID = r.PlayerId;
                 Global.playerData.coin = int.Parse(r.Coin);
                 Global.playerData.jewel = int.Parse(r.Jewel);
 

@@ -71,6 +71,8 @@ public class SelectCount : MonoBehaviour {
         // flag so the market only opens directly once.
         if (Global.StartScene_IsOpenMarket) //直接打开市场
         {
+            Global.isOpenShop = true;
+            UpdateMaketUI();
             Market.transform.localPosition = new Vector3(Market.transform.localPosition.x, Market.transform.localPosition.y, -6);
             Book.transform.localPosition = new Vector3(Book.transform.localPosition.x, Book.transform.localPosition.y, 20);
             StarLevelUp.transform.localPosition = new Vector3(StarLevelUp.transform.localPosition.x, StarLevelUp.transform.localPosition.y, 20);

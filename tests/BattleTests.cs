@@ -746,11 +746,20 @@ public class BattleRuleTests : BattleTest
         Assert.False(Global.buyHP);
 
         Enter();
+        Global.BingDong_Level = 2;
         Lose();
         Click("Main Camera/gameOverPFB(Clone)/market");
         Run(0.06f);
         Assert.Equal("startMap", Engine.ActiveScene);
         Assert.Equal(-6f, Find("UI/Market").transform.localPosition.z);
         Assert.Equal((50, 3), (Global.playerData.jewel, Global.playerData.coin));
+        Assert.Equal(new[] { -1f, -1f, 1f }, new[] { 1, 2, 3 }.Select(star => Find("Item3Star" + star).transform.localPosition.z));
+
+        Global.playerData.jewel = 500;
+        Click("StartScene_Maket_ItemUp1");
+        Run(0.1f);
+        Assert.Equal((1, 340), (Global.FangYuZhao_Level, Global.playerData.jewel));
+        Click("StartScene_MaketReturn");
+        Assert.Equal(20f, Find("UI/Market").transform.localPosition.z);
     }
 }

@@ -28,6 +28,7 @@ public class LaunchTests : GameTest
     public void LaterLaunchBringsTheSaveBackWithoutTheTutorial()
     {
         Launch();
+        string playerId = Global.playerData.playerID;
         Global.playerData.jewel = 1234;
         Global.playerData.herosList[2].isLocked = false;
         Global.playerData.herosList[2].level = 7;
@@ -38,6 +39,7 @@ public class LaunchTests : GameTest
         Key(KeyCode.Escape);
         Click("Main Camera/Dialog(Clone)/6_an1_1");
         Assert.True(Engine.QuitRequested);
+        Assert.Contains("\"PlayerId\":\"" + playerId + "\"", File.ReadAllText(Path.Combine(DataDir, Global.saveFile)));
 
         Engine.Reset();
         Global.playerData = new PlayerData();
@@ -46,7 +48,7 @@ public class LaunchTests : GameTest
         Example.Scenes.Register();
         Launch();
 
-        Assert.Equal(1234, Global.playerData.jewel);
+        Assert.Equal((playerId, 1234), (Global.playerData.playerID, Global.playerData.jewel));
         Hero hero = Global.playerData.herosList[2];
         Assert.Equal((110103, 7, 3, 42, false), (hero.id, hero.level, hero.starLevel, hero.killCount, hero.isLocked));
         Assert.True(Global.playerData.herosList[3].isLocked);
