@@ -23,9 +23,11 @@ public class Bomb : AttackEffect {
 	}
 
 	public override void StartDo (GameObject go){
-		// The earlier reference is overwritten, so only the latest effect is timed and destroyed.
+		// Each effect is removed delTime seconds after it spawns; the field keeps only the latest.
 		effect = GameObject.Instantiate(obj) as GameObject;
 		effect.transform.position = go.transform.position;
+		effect.AddComponent<TimerClear>().time = delTime;
+		saveTime = 0;
 	}
 	
 	// Update is called once per frame

@@ -43,8 +43,9 @@ public class Deceleration : AttackEffect {
 	public void DoDeceleration(GameObject go){
 		// The slow acts on the snake that owns the hit node, not on the node.
 		go = go.GetComponent<Node> ().father;
-		// A snake that is already slowed is skipped, so slows never stack.
+		// A snake that is already slowed is skipped, so slows never stack; the unused helper goes.
 		if (go.GetComponent<MoveForDirection> ().isDeceleration) {
+			Object.Destroy (this.gameObject);
 			return;		
 		}
 		player = go;

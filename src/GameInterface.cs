@@ -175,7 +175,7 @@ public class GameInterface {
     {
         // Uses a linear ratio in place of atan, e.g. (2,1) gives 22.5 degrees instead of about
         // 26.6.
-        if (pos.x > 0 && pos.y > 0)// 第一象限
+        if (pos.x >= 0 && pos.y > 0)// 第一象限
         {
             if (pos.x > pos.y)
             {
@@ -190,7 +190,7 @@ public class GameInterface {
                 return 45f - (pos.x / pos.y) * 45f + 45f;
             }
         }
-        else if (pos.x < 0 && pos.y > 0)// 第二象限
+        else if (pos.x < 0 && pos.y >= 0)// 第二象限
         {
             if (Mathf.Abs(pos.x) > pos.y)
             {
@@ -205,7 +205,7 @@ public class GameInterface {
                 return (Mathf.Abs(pos.x) / pos.y) * 45f + 90f;
             }
         }
-        else if (pos.x < 0 && pos.y < 0)// 第三象限
+        else if (pos.x <= 0 && pos.y < 0)// 第三象限
         {
 
 
@@ -308,9 +308,8 @@ public class GameInterface {
     public static int GetHeroBaseID(int id)
     {
         string tempid = id.ToString();
-        // Reads the 4th digit as the star, so ids need at least 4 digits, e.g. 1203 with star 2
-        // gives 1103.
-        int star = int.Parse(tempid[3].ToString());
+        // Reads the hundreds digit as the star, e.g. 1203 with star 2 gives 1103.
+        int star = int.Parse(tempid[tempid.Length - 3].ToString());
         int x = id - (star - 1) * 100;
         return x;
     }

@@ -77,13 +77,12 @@ public class HttpManager
             else
             {
                 HeroDataResponse response = new HeroDataResponse();
-                // Only UnityException is caught here. Any other parse exception ends the coroutine
-                // with the state still RUNNING.
+                // A parse exception leaves the state ERROR.
                 try
                 {
                     response = JsonMapper.ToObject<HeroDataResponse>(w.text);
                 }
-                catch (UnityException ue)
+                catch (System.Exception ue)
                 {
                     Debug.Log(ue.Message);
 
@@ -306,7 +305,7 @@ public class HttpManager
                 {
                     response = JsonMapper.ToObject<ExitMapResponse>(w.text);
                 }
-                catch (UnityException ue)
+                catch (System.Exception ue)
                 {
                     Debug.Log(ue.Message);
 
@@ -427,7 +426,7 @@ public class HttpManager
                 {
                     response = JsonMapper.ToObject<HeroLevelUpResponse>(w.text);
                 }
-                catch (UnityException ue)
+                catch (System.Exception ue)
                 {
                     Debug.Log(ue.Message);
 
@@ -476,11 +475,12 @@ public class HttpManager
                     {
 
                         Global.playerData.herosList[i].level++;
-                        // Level is capped at 99. At the cap the cost has already been paid and is
-                        // not refunded, and no analytics event is sent.
+                        // Level is capped at 99. At the cap the cost is refunded and no analytics
+                        // event is sent.
                         if (Global.playerData.herosList[i].level > 99)
                         {
                             Global.playerData.herosList[i].level = 99;
+                            Global.playerData.jewel += (Global.playerData.herosList[i].level * 10);
                         }
                         else
                         {
@@ -547,7 +547,7 @@ public class HttpManager
                 {
                     response = JsonMapper.ToObject<HeroStarUpResponse>(w.text);
                 }
-                catch (UnityException ue)
+                catch (System.Exception ue)
                 {
                     Debug.Log(ue.Message);
 
@@ -588,13 +588,12 @@ public class HttpManager
                     Global.playerData.herosList[i].starLevel++;
                     if (Global.playerData.herosList[i].starLevel > 5)
                     {
-                        // At the cap of 5, the level stays 5 but the 18000 cost is still charged
-                        // again.
+                        // At the cap of 5, the level stays 5 and nothing is charged.
                         Global.playerData.herosList[i].starLevel = 5;
                     }
 
                     //消耗钻石
-                    if (Global.playerData.herosList[i].starLevel == 1)
+                    else if (Global.playerData.herosList[i].starLevel == 1)
                     {
                         Global.playerData.jewel -= 200;
                         if (Global.playerData.jewel < 0)
@@ -718,7 +717,7 @@ public class HttpManager
                 {
                     response = JsonMapper.ToObject<ItemLevelUpResponse>(w.text);
                 }
-                catch (UnityException ue)
+                catch (System.Exception ue)
                 {
                     Debug.Log(ue.Message);
 
@@ -996,7 +995,7 @@ public class HttpManager
                 {
                     response = JsonMapper.ToObject<MaxMapLevelResponse>(w.text);
                 }
-                catch (UnityException ue)
+                catch (System.Exception ue)
                 {
                     Debug.Log(ue.Message);
 

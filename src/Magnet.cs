@@ -54,12 +54,15 @@ public class Magnet : MonoBehaviour {
     void Update()
     {
         // The timer runs from Awake and not from pickup, so an unpicked magnet is still destroyed
-        // after magnetTime seconds.
+        // after magnetTime seconds; only a picked one ends the magnet effect.
         time += Time.deltaTime;
         if (time >= magnetTime)
         {
+            if (isTri)
+            {
+                Global.magnet = false;
+            }
             isTri = false;
-            Global.magnet = false;
             Destroy(this.gameObject);
         }
     }

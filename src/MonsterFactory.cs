@@ -92,6 +92,7 @@ public class MonsterFactory
             else
             {
                 go.GetComponent<Node>().moveSpeed = float.Parse(monster_key[2]);
+                go.GetComponent<Node>().father.GetComponent<MoveForDirection>().UpdateSpeed();
             }
         }
         else        // 非回合制地图

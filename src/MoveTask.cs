@@ -36,9 +36,10 @@ public class MoveTask
     /// <returns></returns>
     public bool RunTask(MoveForDirection player)
     {
-        // Exact match means the turn was already applied.
+        // Already on the turn point: turn there.
         if (player.transform.position == this.targetPosition)
         {
+            player.SetDirection(direction);
             return true;
         }
 

@@ -74,7 +74,7 @@ public class NearAttack : AttackMode {
 		} else if (gameObject.GetComponent<Node> ().forward.x < 0) {
 			weaponA.transform.Rotate (new Vector3 (0.0f, 0.0f, 1.0f), -270);		
 		} else if (gameObject.GetComponent<Node> ().forward.y > 0) {
-			weaponA.transform.Rotate (new Vector3 (0.0f, 0.0f, 1.0f), 1);		
+			weaponA.transform.Rotate (new Vector3 (0.0f, 0.0f, 1.0f), 0);		
 		} else if (gameObject.GetComponent<Node> ().forward.y < 0) {
 			weaponA.transform.Rotate (new Vector3 (0.0f, 0.0f, 1.0f), -180);		
 		}

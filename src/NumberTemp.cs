@@ -21,8 +21,12 @@ public class NumberTemp : MonoBehaviour
         {
             time = 0;
 
-            // Drops the last two digits each second, e.g. "987654321" becomes "9876543".
-            s = s.Remove(s.Length - 2);
+            // Drops the last two digits each second, e.g. "987654321" becomes "9876543", until one
+            // digit is left.
+            if (s.Length > 2)
+            {
+                s = s.Remove(s.Length - 2);
+            }
 
             this.gameObject.GetComponent<Number>().Set(s);
         }

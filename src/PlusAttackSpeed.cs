@@ -13,7 +13,8 @@ public class PlusAttackSpeed : MonoBehaviour
     /// <param name="other"></param>
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other == null)
+        // Only the first touch counts; the hidden pickup stays to time the boost.
+        if (other == null || isTrigger)
         {
             return;
         }

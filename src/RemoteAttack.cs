@@ -37,6 +37,7 @@ public class RemoteAttack : AttackMode {
 		
 		// A distance of 0 marks "no closest enemy yet" for the scan below.
 		distance = 0;
+		enemy = null;
 				if (enemys == null || enemys.Count == 0) {
 						return false;
 				}
@@ -58,8 +59,7 @@ public class RemoteAttack : AttackMode {
 			}	
 		}
 		
-				// enemy is a field that is not reset, so with only null entries the last call's
-				// target is shot again.
+				// With only null entries there is no target.
 				if (enemy == null) {
 						return false;
 				}

@@ -45,7 +45,7 @@ public class StartScene_Button_StarUp : MonoBehaviour
         {
             return;
         }
-        // Star rank caps at 5. The else branch is also reached while a request is still in flight.
+        // Star rank caps at 5. A press while a request is still in flight is ignored.
         if (!httpManager.httpIsActive && Global.currentHero.starLevel < 5)
         {
             // Cost per rank is 0→200, 1→600, 2→2000, 3→6000 and 4→18000. Keep it in step with the
@@ -92,7 +92,7 @@ public class StartScene_Button_StarUp : MonoBehaviour
                StarUp_Down.transform.localPosition.y, -1.5f);
             httpManager.httpIsActive = true;
         }
-        else
+        else if (!httpManager.httpIsActive)
         {
             GameInterface.ShowDialog("英雄已经达到目前最高星级", null, null, true, -90);
         }

@@ -56,7 +56,7 @@ public class StartScene_Maket_ItemUp : MonoBehaviour {
         {
             return;
         }
-        // Item level caps at 5. The max-level message also appears while a request is in flight.
+        // Item level caps at 5. A press while a request is in flight is ignored.
         if (Global.GetItemIdToLevel(ItemId) < 5 && !httpManager.httpIsActive)
         {
           
@@ -64,7 +64,7 @@ public class StartScene_Maket_ItemUp : MonoBehaviour {
          Button_Down.transform.localPosition.y, -1.5f);
             httpManager.httpIsActive = true;
         }
-        else
+        else if (!httpManager.httpIsActive)
         {
             GameInterface.ShowDialog("已经达到目前最高等级", null, null, true, -90);
         }

@@ -248,6 +248,7 @@ public class BattleJobTests : BattleTest
         GameObject[] monsters = GameObject.FindGameObjectsWithTag("monster");
         Assert.Equal(new[] { "210103(Clone)", "210101(Clone)" }, monsters.Select(m => m.name));
         Assert.Equal(1f, Unit(monsters[1]).moveSpeed);
+        Assert.Equal(1f, Unit(monsters[1]).father.GetComponent<MoveForDirection>().speed);
     }
 
     [Fact]
@@ -544,6 +545,13 @@ public class BattleRuleTests : BattleTest
         Assert.Equal(new[] { 20 - 15, 20, 40 - 14 }, monsters.Select(m => Unit(m).hp));
         Assert.Equal("0", hero.transform.Find("weapon(Clone)/blade").GetComponent<Animator>().state);
         Assert.Equal(3, Engine.Roots().Count(r => r.name == "bombEffect(Clone)"));
+
+        Run(2);
+        hero.GetComponent<NearAttack>().Attack(new List<GameObject> { monsters[1] });
+        Run(1.1f);
+        Assert.Single(Engine.Roots(), r => r.name == "bombEffect(Clone)");
+        Run(2);
+        Assert.DoesNotContain(Engine.Roots(), r => r.name == "bombEffect(Clone)");
     }
 
     [Fact]
@@ -571,9 +579,11 @@ public class BattleRuleTests : BattleTest
         Assert.Contains(Engine.Roots(), r => r.name == "bombEffect(Clone)" && (Vector2)r.transform.position == new Vector2(-2, 1));
         Assert.True(chains[2].isDeceleration);
         Assert.Equal(0.25f, chains[2].speed);
+        Nodes[1].GetComponent<RemoteAttack>().Attack(new List<GameObject> { monsters[2].gameObject });
         Run(1);
         Assert.False(chains[2].isDeceleration);
         Assert.Equal(0.5f, chains[2].speed);
+        Assert.DoesNotContain(Engine.Roots(), r => r.GetComponent<Deceleration>() != null && r.GetComponent<Node>() == null);
     }
 
     [Fact]
@@ -662,7 +672,8 @@ public class BattleRuleTests : BattleTest
         Run(0.04f);
         Global.BingDong_Level = 1;
         Global.CiTie_Level = 2;
-        Drop(ItemType.AttackSpeed, at);
+        Global.GongJiJiaSu_Level = 1;
+        GameObject boost = Drop(ItemType.AttackSpeed, at);
         Drop(ItemType.Freeze, at);
         Drop(ItemType.chitie, at);
         Run(0.04f);
@@ -675,6 +686,11 @@ public class BattleRuleTests : BattleTest
         Assert.True(monster.GetComponent<AttackForMonster>().stopAttack);
         Assert.True(Global.magnet);
         Assert.All(GameObject.FindGameObjectsWithTag("stone"), g => Assert.NotNull(g.GetComponent<RunTo>()));
+        Nodes[0].transform.position = at + new Vector3(0, 2);
+        Run(0.04f);
+        Nodes[0].transform.position = at;
+        Run(0.04f);
+        Assert.Equal(11, boost.GetComponent<PlusAttackSpeed>().plusAttackSpeedTime);
 
         Run(10.8f);
         Assert.False(chain.isRun);

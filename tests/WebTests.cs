@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using GameServer;
 using Xunit;
 
@@ -45,6 +47,31 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         return port;
+    }
+
+    /// <summary>A server on a free 127.0.0.1 port that answers every request with a page, not JSON, until it is disposed.</summary>
+    static HttpListener PageServer()
+    {
+        HttpListener listener = new HttpListener();
+        listener.Prefixes.Add("http://127.0.0.1:" + FreePort() + "/");
+        listener.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    byte[] page = Encoding.UTF8.GetBytes("<html>Service busy</html>");
+                    context.Response.OutputStream.Write(page, 0, page.Length);
+                    context.Response.Close();
+                }
+            }
+            catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
+            {
+            }
+        }) { IsBackground = true }.Start();
+        return listener;
     }
 
     /// <summary>Runs a request to its end as a poller's coroutine would, and returns the state it leaves.</summary>
@@ -188,7 +215,7 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
     }
 
     [Fact]
-    public void AServerThatDoesNotAnswerLeavesEveryRequestInError()
+    public void AServerThatDoesNotAnswerOrAnswersNoJsonLeavesEveryRequestInError()
     {
         Global.SERVERIP = "127.0.0.1:" + FreePort();
         Launch();
@@ -197,11 +224,18 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
         Assert.False(File.Exists(Path.Combine(DataDir, "PlayerID.txt")));
 
         Global.playerData.playerID = "1";
-        Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1001()));
-        Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1003()));
-        Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1004()));
-        Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1005()));
-        Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1006(1)));
-        Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1007()));
+        using (HttpListener page = PageServer())
+        {
+            foreach (string server in new[] { Global.SERVERIP, new Uri(page.Prefixes.Single()).Authority })
+            {
+                Global.SERVERIP = server;
+                Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1001()));
+                Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1003()));
+                Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1004()));
+                Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1005()));
+                Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1006(1)));
+                Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1007()));
+            }
+        }
     }
 }
