@@ -96,49 +96,58 @@ public class HttpManager
                 }
                 else
                 {
-
-                    //存储数据
-                    Global.playerData.herosList = new List<Hero>();
-                    for (int i = 0; i < response.HerosList.Count; i++)
+                    // A field the store can't parse leaves the state ERROR.
+                    try
                     {
-                        Hero hero = new Hero();
-                        hero.id = int.Parse(response.HerosList[i].HeroId);
-                        hero.level = int.Parse(response.HerosList[i].Level);
-                        hero.starLevel = int.Parse(response.HerosList[i].StarLevel);
-                        hero.killCount = int.Parse(response.HerosList[i].KillCount);
-                        hero.isLocked = bool.Parse(response.HerosList[i].IsLocked);
+                        //存储数据
+                        Global.playerData.herosList = new List<Hero>();
+                        for (int i = 0; i < response.HerosList.Count; i++)
+                        {
+                            Hero hero = new Hero();
+                            hero.id = int.Parse(response.HerosList[i].HeroId);
+                            hero.level = int.Parse(response.HerosList[i].Level);
+                            hero.starLevel = int.Parse(response.HerosList[i].StarLevel);
+                            hero.killCount = int.Parse(response.HerosList[i].KillCount);
+                            hero.isLocked = bool.Parse(response.HerosList[i].IsLocked);
 
-                        Global.playerData.herosList.Add(hero);
+                            Global.playerData.herosList.Add(hero);
+                        }
+
+                        Global.playerData.playerID = response.PlayerId;
+
+                        Global.playerData.coin = int.Parse(response.Coin);
+                        Global.playerData.jewel = int.Parse(response.Jewel);
+
+                        // The first hero is always selected on load. UpdateCurrentHero must come after
+                        // the roster is rebuilt.
+                        Global.selectHeroName = 110101;
+                        Global.UpdateCurrentHero();
+
+                        Global.BaoXiang_Level = int.Parse(response.BaoXiang_Level);
+                        Global.BingDong_Level = int.Parse(response.BingDong_Level);
+                        Global.CiTie_Level = int.Parse(response.CiTie_Level);
+                        Global.FangYuZhao_Level = int.Parse(response.FangYuZhao_Level);
+                        Global.GongJiJiaSu_Level = int.Parse(response.GongJiJiaSu_Level);
+                        Global.XuePing_Level = int.Parse(response.XuePing_Level);
+                        Global.ZhaDan_Level = int.Parse(response.ZhaDan_Level);
+
+                        Global.maxMapLevel = int.Parse(response.MapMaxLevel);
+                        Global.nextScene = "Map01";
+
+                        // The file is deleted and rewritten so that it holds only the id the server
+                        // just returned.
+                        Global.DeleteFile(Application.persistentDataPath, "PlayerID.txt");
+                        Global.CreateFile(Application.persistentDataPath, "PlayerID.txt", response.PlayerId);
+
+                        //更改通信状态
+                        http_State = HTTP_STATE.COMPLETE;
                     }
+                    catch (System.Exception ue)
+                    {
+                        Debug.Log(ue.Message);
 
-                    Global.playerData.playerID = response.PlayerId;
-
-                    Global.playerData.coin = int.Parse(response.Coin);
-                    Global.playerData.jewel = int.Parse(response.Jewel);
-
-                    // The first hero is always selected on load. UpdateCurrentHero must come after
-                    // the roster is rebuilt.
-                    Global.selectHeroName = 110101;
-                    Global.UpdateCurrentHero();
-
-                    Global.BaoXiang_Level = int.Parse(response.BaoXiang_Level);
-                    Global.BingDong_Level = int.Parse(response.BingDong_Level);
-                    Global.CiTie_Level = int.Parse(response.CiTie_Level);
-                    Global.FangYuZhao_Level = int.Parse(response.FangYuZhao_Level);
-                    Global.GongJiJiaSu_Level = int.Parse(response.GongJiJiaSu_Level);
-                    Global.XuePing_Level = int.Parse(response.XuePing_Level);
-                    Global.ZhaDan_Level = int.Parse(response.ZhaDan_Level);
-
-                    Global.maxMapLevel = int.Parse(response.MapMaxLevel);
-                    Global.nextScene = "Map01";
-
-                    // The file is deleted and rewritten so that it holds only the id the server
-                    // just returned.
-                    Global.DeleteFile(Application.persistentDataPath, "PlayerID.txt");
-                    Global.CreateFile(Application.persistentDataPath, "PlayerID.txt", response.PlayerId);
-
-                    //更改通信状态
-                    http_State = HTTP_STATE.COMPLETE;
+                        http_State = HTTP_STATE.ERROR;
+                    }
                 }
             }
 
@@ -319,24 +328,34 @@ public class HttpManager
                 }
                 else
                 {
-                    // Web mode overwrites jewels with the server total instead of adding the run's
-                    // stones locally.
-                    Global.playerData.jewel = int.Parse(response.Jewel);
-                    for (int i = 0; i < Global.playerData.herosList.Count; i++)
+                    // A field the store can't parse leaves the state ERROR.
+                    try
                     {
-                        // The response hero id is parsed again on every pass; a non-numeric id
-                        // throws here.
-                        if (Global.playerData.herosList[i].id == int.Parse(response.KillCountHero.HeroId))
+                        // Web mode overwrites jewels with the server total instead of adding the run's
+                        // stones locally.
+                        Global.playerData.jewel = int.Parse(response.Jewel);
+                        for (int i = 0; i < Global.playerData.herosList.Count; i++)
                         {
-                            Global.playerData.herosList[i].level = int.Parse(response.KillCountHero.Level);
-                            Global.playerData.herosList[i].killCount = int.Parse(response.KillCountHero.KillCount);
-                            Global.playerData.herosList[i].starLevel = int.Parse(response.KillCountHero.StarLevel);
-                            break;
+                            // The response hero id is parsed again on every pass; a non-numeric id
+                            // throws here.
+                            if (Global.playerData.herosList[i].id == int.Parse(response.KillCountHero.HeroId))
+                            {
+                                Global.playerData.herosList[i].level = int.Parse(response.KillCountHero.Level);
+                                Global.playerData.herosList[i].killCount = int.Parse(response.KillCountHero.KillCount);
+                                Global.playerData.herosList[i].starLevel = int.Parse(response.KillCountHero.StarLevel);
+                                break;
+                            }
                         }
+                        Global.UpdateCurrentHero();
+                        //更改通信状态
+                        http_State = HTTP_STATE.COMPLETE;
                     }
-                    Global.UpdateCurrentHero();
-                    //更改通信状态
-                    http_State = HTTP_STATE.COMPLETE;
+                    catch (System.Exception ue)
+                    {
+                        Debug.Log(ue.Message);
+
+                        http_State = HTTP_STATE.ERROR;
+                    }
                 }
             }
         }
@@ -440,19 +459,29 @@ public class HttpManager
                 }
                 else
                 {
-                    for (int i = 0; i < Global.playerData.herosList.Count; i++)
+                    // A field the store can't parse leaves the state ERROR.
+                    try
                     {
-                        if (Global.playerData.herosList[i].id == int.Parse(response.LevelUpHero.HeroId))
+                        for (int i = 0; i < Global.playerData.herosList.Count; i++)
                         {
-                            Global.playerData.herosList[i].level = int.Parse(response.LevelUpHero.Level);
-                            Global.playerData.herosList[i].killCount = int.Parse(response.LevelUpHero.KillCount);
-                            Global.playerData.herosList[i].starLevel = int.Parse(response.LevelUpHero.StarLevel);
-                            Global.UpdateCurrentHero();
-                            break;
+                            if (Global.playerData.herosList[i].id == int.Parse(response.LevelUpHero.HeroId))
+                            {
+                                Global.playerData.herosList[i].level = int.Parse(response.LevelUpHero.Level);
+                                Global.playerData.herosList[i].killCount = int.Parse(response.LevelUpHero.KillCount);
+                                Global.playerData.herosList[i].starLevel = int.Parse(response.LevelUpHero.StarLevel);
+                                Global.UpdateCurrentHero();
+                                break;
+                            }
                         }
+                        //更改通信状态
+                        http_State = HTTP_STATE.COMPLETE;
                     }
-                    //更改通信状态
-                    http_State = HTTP_STATE.COMPLETE;
+                    catch (System.Exception ue)
+                    {
+                        Debug.Log(ue.Message);
+
+                        http_State = HTTP_STATE.ERROR;
+                    }
                 }
             }
         }
@@ -561,19 +590,29 @@ public class HttpManager
                 }
                 else
                 {
-                    for (int i = 0; i < Global.playerData.herosList.Count; i++)
+                    // A field the store can't parse leaves the state ERROR.
+                    try
                     {
-                        if (Global.playerData.herosList[i].id == int.Parse(response.StarUpHero.HeroId))
+                        for (int i = 0; i < Global.playerData.herosList.Count; i++)
                         {
-                            Global.playerData.herosList[i].level = int.Parse(response.StarUpHero.Level);
-                            Global.playerData.herosList[i].killCount = int.Parse(response.StarUpHero.KillCount);
-                            Global.playerData.herosList[i].starLevel = int.Parse(response.StarUpHero.StarLevel);
-                            Global.UpdateCurrentHero();
-                            break;
+                            if (Global.playerData.herosList[i].id == int.Parse(response.StarUpHero.HeroId))
+                            {
+                                Global.playerData.herosList[i].level = int.Parse(response.StarUpHero.Level);
+                                Global.playerData.herosList[i].killCount = int.Parse(response.StarUpHero.KillCount);
+                                Global.playerData.herosList[i].starLevel = int.Parse(response.StarUpHero.StarLevel);
+                                Global.UpdateCurrentHero();
+                                break;
+                            }
                         }
+                        //更改通信状态
+                        http_State = HTTP_STATE.COMPLETE;
                     }
-                    //更改通信状态
-                    http_State = HTTP_STATE.COMPLETE;
+                    catch (System.Exception ue)
+                    {
+                        Debug.Log(ue.Message);
+
+                        http_State = HTTP_STATE.ERROR;
+                    }
                 }
             }
         }
@@ -731,37 +770,47 @@ public class HttpManager
                 }
                 else
                 {
-                    // Ids outside 1 to 7 are ignored, but the call still ends COMPLETE.
-                    if (int.Parse(response.LevelUpItemId) == 1)
+                    // A field the store can't parse leaves the state ERROR.
+                    try
                     {
-                        Global.FangYuZhao_Level = int.Parse(response.ItemLevel);
+                        // Ids outside 1 to 7 are ignored, but the call still ends COMPLETE.
+                        if (int.Parse(response.LevelUpItemId) == 1)
+                        {
+                            Global.FangYuZhao_Level = int.Parse(response.ItemLevel);
+                        }
+                        if (int.Parse(response.LevelUpItemId) == 2)
+                        {
+                            Global.GongJiJiaSu_Level = int.Parse(response.ItemLevel);
+                        }
+                        if (int.Parse( response.LevelUpItemId) == 3)
+                        {
+                            Global.BingDong_Level = int.Parse(response.ItemLevel);
+                        }
+                        if (int.Parse(response.LevelUpItemId) == 4)
+                        {
+                            Global.XuePing_Level = int.Parse(response.ItemLevel);
+                        }
+                        if (int.Parse(response.LevelUpItemId) == 5)
+                        {
+                            Global.ZhaDan_Level = int.Parse(response.ItemLevel);
+                        }
+                        if (int.Parse(response.LevelUpItemId) == 6)
+                        {
+                            Global.CiTie_Level = int.Parse(response.ItemLevel);
+                        }
+                        if (int.Parse(response.LevelUpItemId) == 7)
+                        {
+                            Global.BaoXiang_Level = int.Parse(response.ItemLevel);
+                        }
+                        //更改通信状态
+                        http_State = HTTP_STATE.COMPLETE;
                     }
-                    if (int.Parse(response.LevelUpItemId) == 2)
+                    catch (System.Exception ue)
                     {
-                        Global.GongJiJiaSu_Level = int.Parse(response.ItemLevel);
+                        Debug.Log(ue.Message);
+
+                        http_State = HTTP_STATE.ERROR;
                     }
-                    if (int.Parse( response.LevelUpItemId) == 3)
-                    {
-                        Global.BingDong_Level = int.Parse(response.ItemLevel);
-                    }
-                    if (int.Parse(response.LevelUpItemId) == 4)
-                    {
-                        Global.XuePing_Level = int.Parse(response.ItemLevel);
-                    }
-                    if (int.Parse(response.LevelUpItemId) == 5)
-                    {
-                        Global.ZhaDan_Level = int.Parse(response.ItemLevel);
-                    }
-                    if (int.Parse(response.LevelUpItemId) == 6)
-                    {
-                        Global.CiTie_Level = int.Parse(response.ItemLevel);
-                    }
-                    if (int.Parse(response.LevelUpItemId) == 7)
-                    {
-                        Global.BaoXiang_Level = int.Parse(response.ItemLevel);
-                    }
-                    //更改通信状态
-                    http_State = HTTP_STATE.COMPLETE;
                 }
             }
         }
@@ -1009,25 +1058,35 @@ public class HttpManager
                 }
                 else
                 {               
-                    // The whole roster is rebuilt from the response, the same way as at login.
-                    Global.playerData.herosList = new List<Hero>();
-                    for (int i = 0; i < response.HerosList.Count; i++)
+                    // A field the store can't parse leaves the state ERROR.
+                    try
                     {
-                        Hero hero = new Hero();
-                        hero.id = int.Parse(response.HerosList[i].HeroId);
-                        hero.level = int.Parse(response.HerosList[i].Level);
-                        hero.starLevel = int.Parse(response.HerosList[i].StarLevel);
-                        hero.killCount = int.Parse(response.HerosList[i].KillCount);
-                        hero.isLocked = bool.Parse(response.HerosList[i].IsLocked);
+                        // The whole roster is rebuilt from the response, the same way as at login.
+                        Global.playerData.herosList = new List<Hero>();
+                        for (int i = 0; i < response.HerosList.Count; i++)
+                        {
+                            Hero hero = new Hero();
+                            hero.id = int.Parse(response.HerosList[i].HeroId);
+                            hero.level = int.Parse(response.HerosList[i].Level);
+                            hero.starLevel = int.Parse(response.HerosList[i].StarLevel);
+                            hero.killCount = int.Parse(response.HerosList[i].KillCount);
+                            hero.isLocked = bool.Parse(response.HerosList[i].IsLocked);
 
-                        Global.playerData.herosList.Add(hero);
+                            Global.playerData.herosList.Add(hero);
+                        }
+                        Global.UpdateCurrentHero();
+
+                        Global.maxMapLevel = int.Parse(response.MaxMapLevel);
+
+                        //更改通信状态
+                        http_State = HTTP_STATE.COMPLETE;
                     }
-                    Global.UpdateCurrentHero();
+                    catch (System.Exception ue)
+                    {
+                        Debug.Log(ue.Message);
 
-                    Global.maxMapLevel = int.Parse(response.MaxMapLevel);
-
-                    //更改通信状态
-                    http_State = HTTP_STATE.COMPLETE;
+                        http_State = HTTP_STATE.ERROR;
+                    }
                 }
             }
 

@@ -49,8 +49,8 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
         return port;
     }
 
-    /// <summary>A server on a free 127.0.0.1 port that answers every request with a page, not JSON, until it is disposed.</summary>
-    static HttpListener PageServer()
+    /// <summary>A server on a free 127.0.0.1 port that answers every request body with answer(body) until it is disposed.</summary>
+    static HttpListener PageServer(Func<string, string> answer)
     {
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + FreePort() + "/");
@@ -62,7 +62,8 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
                 while (true)
                 {
                     HttpListenerContext context = listener.GetContext();
-                    byte[] page = Encoding.UTF8.GetBytes("<html>Service busy</html>");
+                    string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    byte[] page = Encoding.UTF8.GetBytes(answer(body));
                     context.Response.OutputStream.Write(page, 0, page.Length);
                     context.Response.Close();
                 }
@@ -215,7 +216,7 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
     }
 
     [Fact]
-    public void AServerThatDoesNotAnswerOrAnswersNoJsonLeavesEveryRequestInError()
+    public void AServerThatDoesNotAnswerOrAnswersNoJsonOrNoNumbersLeavesEveryRequestInError()
     {
         Global.SERVERIP = "127.0.0.1:" + FreePort();
         Launch();
@@ -224,17 +225,22 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
         Assert.False(File.Exists(Path.Combine(DataDir, "PlayerID.txt")));
 
         Global.playerData.playerID = "1";
-        using (HttpListener page = PageServer())
+        Global.playerData.herosList.Add(new Hero());
+        const string hero = "{\"HeroId\":\"x\"}";
+        using (HttpListener page = PageServer(body => "<html>Service busy</html>"))
+        using (HttpListener noNumbers = PageServer(body => "{\"TagType\":\"" + LitJson.JsonMapper.ToObject(body)["TagType"]
+            + "\",\"ResponseCode\":\"0\",\"Jewel\":\"x\",\"LevelUpItemId\":\"x\",\"MaxMapLevel\":\"x\",\"HerosList\":[" + hero
+            + "],\"KillCountHero\":" + hero + ",\"LevelUpHero\":" + hero + ",\"StarUpHero\":" + hero + "}"))
         {
-            foreach (string server in new[] { Global.SERVERIP, new Uri(page.Prefixes.Single()).Authority })
+            foreach (string server in new[] { Global.SERVERIP, new Uri(page.Prefixes.Single()).Authority, new Uri(noNumbers.Prefixes.Single()).Authority })
             {
                 Global.SERVERIP = server;
-                Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1001()));
                 Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1003()));
                 Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1004()));
                 Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1005()));
                 Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1006(1)));
                 Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1007()));
+                Assert.Equal(HTTP_STATE.ERROR, Send(h => h.Send_1001()));
             }
         }
     }
