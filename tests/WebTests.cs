@@ -226,11 +226,13 @@ public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
 
         Global.playerData.playerID = "1";
         Global.playerData.herosList.Add(new Hero());
-        const string hero = "{\"HeroId\":\"x\"}";
+        var hero = new { HeroId = "x" };
         using (HttpListener page = PageServer(body => "<html>Service busy</html>"))
-        using (HttpListener noNumbers = PageServer(body => "{\"TagType\":\"" + LitJson.JsonMapper.ToObject(body)["TagType"]
-            + "\",\"ResponseCode\":\"0\",\"Jewel\":\"x\",\"LevelUpItemId\":\"x\",\"MaxMapLevel\":\"x\",\"HerosList\":[" + hero
-            + "],\"KillCountHero\":" + hero + ",\"LevelUpHero\":" + hero + ",\"StarUpHero\":" + hero + "}"))
+        using (HttpListener noNumbers = PageServer(body => LitJson.JsonMapper.ToJson(new
+        {
+            TagType = (string)LitJson.JsonMapper.ToObject(body)["TagType"], ResponseCode = "0", Jewel = "x", LevelUpItemId = "x",
+            MaxMapLevel = "x", HerosList = new[] { hero }, KillCountHero = hero, LevelUpHero = hero, StarUpHero = hero
+        })))
         {
             foreach (string server in new[] { Global.SERVERIP, new Uri(page.Prefixes.Single()).Authority, new Uri(noNumbers.Prefixes.Single()).Authority })
             {
