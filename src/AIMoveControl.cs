@@ -63,7 +63,7 @@ public class AIMoveControl : MonoBehaviour {
 				if (this.gameObject.transform.forward == new Vector3 (0f, -1f, 0f)) {
 						// Uses the absolute y, so this also clamps to -border when heading down.
 						if (Mathf.Abs (this.gameObject.transform.position.y) > gameScene.map.border) {
-							this.gameObject.transform.position = new Vector3 (this.gameObject.transform.position.x, -1*gameScene.map.border, -0.6f);
+							this.gameObject.transform.position = new Vector3 (this.gameObject.transform.position.x, -gameScene.map.border, -0.6f);
 								forwards.Add (new Vector3 (-1f, 0f, 0f));
 								forwards.Add (new Vector3 (1f, 0f, 0f));
 								RandMove ();
@@ -76,7 +76,7 @@ public class AIMoveControl : MonoBehaviour {
 				if (this.gameObject.transform.forward == new Vector3 (-1f, 0f, 0f)) {
 						// Uses the absolute x, so heading left clamps to -border.
 						if (Mathf.Abs (this.gameObject.transform.position.x) > gameScene.map.border) {
-							this.gameObject.transform.position = new Vector3 (-1*gameScene.map.border, this.gameObject.transform.position.y, -0.6f);
+							this.gameObject.transform.position = new Vector3 (-gameScene.map.border, this.gameObject.transform.position.y, -0.6f);
 								forwards.Add (new Vector3 (0f, 1f, 0f));
 								forwards.Add (new Vector3 (0f, -1f,0f));
 								RandMove ();

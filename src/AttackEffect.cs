@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class AttackEffect : MonoBehaviour {
 
-	// Use this for initialization
-	public AttackEffect () {
-		
-	}
-
     //攻击开始
 	public virtual void StartDo(GameObject go){
 		

@@ -6,9 +6,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class BattleMap : MonoBehaviour {
 
-	public BattleMap(){
-
-	}
 	// Use this for initialization
 	void Start () {
 		ExampleScript.instance.MyCloseBanner ();

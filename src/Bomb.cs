@@ -18,13 +18,9 @@ public class Bomb : AttackEffect {
 	GameObject effect;
 	float saveTime;
 
-	public Bomb(){
-
-	}
-
 	public override void StartDo (GameObject go){
 		// Each effect is removed delTime seconds after it spawns; the field keeps only the latest.
-		effect = GameObject.Instantiate(obj) as GameObject;
+		effect = GameObject.Instantiate(obj);
 		effect.transform.position = go.transform.position;
 		effect.AddComponent<TimerClear>().time = delTime;
 		saveTime = 0;

@@ -310,8 +310,7 @@ public class GameInterface {
         string tempid = id.ToString();
         // Reads the hundreds digit as the star, e.g. 1203 with star 2 gives 1103.
         int star = int.Parse(tempid[tempid.Length - 3].ToString());
-        int x = id - (star - 1) * 100;
-        return x;
+        return id - (star - 1) * 100;
     }
 
     // 显示一个对话框

@@ -108,7 +108,7 @@ public class GameScene : MonoBehaviour
                         break;
                 }
                 // a can only be 0 to 2, so obj is always set before it is instantiated here.
-                GameObject temp = GameObject.Instantiate(obj) as GameObject;
+                GameObject temp = GameObject.Instantiate(obj);
                 temp.tag = "stone";
                 temp.transform.position = new Vector3(i * 0.5f, j * 0.5f);
                 BoxCollider2D boxCollider = temp.AddComponent<BoxCollider2D>();
@@ -143,7 +143,7 @@ public class GameScene : MonoBehaviour
         }
         else {
             // Progress is the share already killed, e.g. 10 of 40 left gives 1 - 10/40 = 0.75.
-            GameInterface.GetSceneUI().SetHumanCount(1f - ((float)monsterMax) / ((float)monsterMaxJin));
+            GameInterface.GetSceneUI().SetHumanCount(1f - (float)monsterMax / monsterMaxJin);
         }
     }
 
@@ -282,8 +282,7 @@ public class GameScene : MonoBehaviour
     public void Settlement()
     {
         int bili =  ExampleScript.instance.GetProfit(Global.currentHero.level);
-        float stoneCount = Global.stoneCount;
-        int temp = (int)(((float)stoneCount / 100f *(float) bili));
+        int temp = (int)(Global.stoneCount / 100f * bili);
         Global.playerData.jewel += Global.stoneCount +temp;
         Global.stoneCount = 0;
         //save
@@ -301,7 +300,7 @@ public class GameScene : MonoBehaviour
 			Hero hero = new Hero();
 			// The node name up to "(" is read as the numeric id of its prefab, so hero node names
 			// must start with that number.
-			hero.id = GameInterface.GetHeroBaseID(int.Parse(GameInterface.player.nodes[i].name.Split(new char[]{'('})[0]));
+			hero.id = GameInterface.GetHeroBaseID(int.Parse(GameInterface.player.nodes[i].name.Split('(')[0]));
 			temp.Add(hero);
 		}
         Global.oldScene = Global.nextScene;
@@ -320,7 +319,7 @@ public class GameScene : MonoBehaviour
     /// gives nothing, it uses the item pool.
     /// </summary>
     public void CreateItem(Vector3 pos) {
-        DropItem dropItem = heroDropManager.GetItem(((float)GameInterface.player.nodes.Count) / 8f);
+        DropItem dropItem = heroDropManager.GetItem(GameInterface.player.nodes.Count / 8f);
         if (dropItem == null)
         {
             dropItem = itemDropManager.GetItem();
@@ -340,10 +339,10 @@ public class GameScene : MonoBehaviour
             // matching prefab is loaded by its id.
             heroDropManager.DelDropItem(int.Parse(dropItem.item.name));
             GameObject tempRes = Resources.Load(GameInterface.GetHeroID(int.Parse(dropItem.item.name)).ToString()) as GameObject;
-            temp = GameObject.Instantiate(tempRes) as GameObject;
+            temp = GameObject.Instantiate(tempRes);
         }
         else {
-            temp = GameObject.Instantiate(dropItem.item) as GameObject;
+            temp = GameObject.Instantiate(dropItem.item);
         }      
         switch (dropItem.type)
         {

@@ -115,12 +115,9 @@ public class Global
     /// </summary>
     public static void Demo()
     {
-        GameObject temp = GameObject.Find("SelectCount");
-        int bili = temp.GetComponent<SelectCount>().GetProfit(Global.currentHero.level);
+        int bili = GameObject.Find("SelectCount").GetComponent<SelectCount>().GetProfit(Global.currentHero.level);
 
-        float stoneCount = Global.stoneCount;
-
-        int shuliang = (int)(((float)stoneCount / 100f) * (float)bili);
+        int shuliang = (int)(Global.stoneCount / 100f * bili);
 
         Global.playerData.jewel = Global.stoneCount +shuliang;
     }

@@ -71,7 +71,7 @@ public class HpShow : MonoBehaviour {
             return 0;
         }
         // With hpMax 200 and hp 50 this gives 0.25. hpMax is zero until SetNode has run.
-        return (float)node.hp / (float)hpMax;
+        return (float)node.hp / hpMax;
     }
     void InitHp()
     {

@@ -52,8 +52,7 @@ public class HttpManager
             request.TagType = "1001";
 
             //发送请求
-            string url;
-            url = "http://" + Global.SERVERIP + "/Server.Proxy/HeroData.aspx";
+            string url = "http://" + Global.SERVERIP + "/Server.Proxy/HeroData.aspx";
 
             //添加请求到JSON
             string jsonStr = JsonMapper.ToJson(request);
@@ -285,8 +284,7 @@ public class HttpManager
             request.HeroId = Global.selectHeroName.ToString();
 
             //发送请求
-            string url;
-            url = "http://" + Global.SERVERIP + "/Server.Proxy/ExitMap.aspx";
+            string url = "http://" + Global.SERVERIP + "/Server.Proxy/ExitMap.aspx";
 
             //添加请求到JSON
             string jsonStr = JsonMapper.ToJson(request);
@@ -416,8 +414,7 @@ public class HttpManager
             request.HeroId = (Global.selectHeroName).ToString();
 
             //发送请求
-            string url;
-            url = "http://" + Global.SERVERIP + "/Server.Proxy/HeroLevelUp.aspx";
+            string url = "http://" + Global.SERVERIP + "/Server.Proxy/HeroLevelUp.aspx";
 
             //添加请求到JSON
             string jsonStr = JsonMapper.ToJson(request);
@@ -547,8 +544,7 @@ public class HttpManager
             request.HeroId = (Global.selectHeroName).ToString();
 
             //发送请求
-            string url;
-            url = "http://" + Global.SERVERIP + "/Server.Proxy/HeroStarUp.aspx";
+            string url = "http://" + Global.SERVERIP + "/Server.Proxy/HeroStarUp.aspx";
 
             //添加请求到JSON
             string jsonStr = JsonMapper.ToJson(request);
@@ -727,8 +723,7 @@ public class HttpManager
             request.LevelUpItemId = (itemId).ToString();
 
             //发送请求
-            string url;
-            url = "http://" + Global.SERVERIP + "/Server.Proxy/ItemLevelUp.aspx";
+            string url = "http://" + Global.SERVERIP + "/Server.Proxy/ItemLevelUp.aspx";
 
             //添加请求到JSON
             string jsonStr = JsonMapper.ToJson(request);
@@ -1015,8 +1010,7 @@ public class HttpManager
             request.MaxMapLevel = Global.currentMapLevel.ToString();
 
             //发送请求
-            string url;
-            url = "http://" + Global.SERVERIP + "/Server.Proxy/MaxMapLevel.aspx";
+            string url = "http://" + Global.SERVERIP + "/Server.Proxy/MaxMapLevel.aspx";
 
             //添加请求到JSON
             string jsonStr = JsonMapper.ToJson(request);

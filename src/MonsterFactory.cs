@@ -123,7 +123,7 @@ public class MonsterFactory
     {
         for (int i = 0; i < mapMonsterInfo.createMonster.Count; i++ )
         {
-            string[] s = mapMonsterInfo.createMonster[i].Split(new char[] { ',' });
+            string[] s = mapMonsterInfo.createMonster[i].Split(',');
             int key = int.Parse(s[0]);
             if (key == id)
             {

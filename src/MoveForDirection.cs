@@ -40,7 +40,7 @@ public class MoveForDirection : MonoBehaviour
         for (int i = 0; i < nodes.Count; i++)
         {
             Node n = nodes[i].GetComponent<Node>();
-            totalSpeed += n.moveSpeed; ;
+            totalSpeed += n.moveSpeed;
         }
         speed = totalSpeed / nodes.Count;
 

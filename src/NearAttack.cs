@@ -18,11 +18,6 @@ public class NearAttack : AttackMode {
 
 	GameObject weaponA;
 	
-	// Use this for initialization
-	public NearAttack () {
-		
-	}
-	
    
     /// <summary>
     /// 攻击方式
@@ -66,7 +61,7 @@ public class NearAttack : AttackMode {
 		if (weaponA != null) {
 			Object.Destroy (weaponA);		
 		}	
-		weaponA = GameObject.Instantiate (weapon)as GameObject;
+		weaponA = GameObject.Instantiate(weapon);
 		weaponA.transform.parent = gameObject.transform;
 		// Angles turn the prefab to face the node's forward; x is checked before y.
 		if (gameObject.GetComponent<Node> ().forward.x > 0) {

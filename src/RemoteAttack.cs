@@ -21,11 +21,6 @@ public class RemoteAttack : AttackMode {
 	public GameObject bullet;
 
 
-	// Use this for initialization
-	public RemoteAttack () {
-		
-	}
-	
 	float distance = 0;
 	GameObject enemy;
 	
@@ -63,7 +58,7 @@ public class RemoteAttack : AttackMode {
 				if (enemy == null) {
 						return false;
 				}
-		GameObject bll = Object.Instantiate (bullet)as GameObject;
+		GameObject bll = Object.Instantiate(bullet);
 		Bullet b = bll.GetComponent<Bullet>();
 		// A non-kinematic body with no gravity and a trigger collider makes the bullet report
 		// overlaps without falling or bouncing.
@@ -99,7 +94,7 @@ public class RemoteAttack : AttackMode {
 		if (enemy == null) {
 			return false; 
 		}
-		GameObject bll = Object.Instantiate (bullet)as GameObject;
+		GameObject bll = Object.Instantiate(bullet);
 		Bullet b = bll.GetComponent<Bullet>();
 		Rigidbody2D bodyr = bll.AddComponent<Rigidbody2D> ();
 		bodyr.isKinematic = false;

@@ -81,10 +81,10 @@ public class SelectCount : MonoBehaviour {
         }
         //升星条
         for (int i = 0; i < StarUpTiao.Length; i++) {
-            StarUpTiao[i].transform.localPosition = new Vector3(StarUpTiao[i].transform.localPosition.x, StarUpTiao[i].transform.localPosition.y, 0 - 0.5f);
+            StarUpTiao[i].transform.localPosition = new Vector3(StarUpTiao[i].transform.localPosition.x, StarUpTiao[i].transform.localPosition.y, -0.5f);
         }
         for (int i = 0; i < Star15.Length; i++) {
-            Star15[i].transform.localPosition = new Vector3(Star15[i].transform.localPosition.x, Star15[i].transform.localPosition.y, 0 - 2.5f);
+            Star15[i].transform.localPosition = new Vector3(Star15[i].transform.localPosition.x, Star15[i].transform.localPosition.y, -2.5f);
         }
         if (enable) {
             // Must run before the loops below: it also resets the name and perk texts.
@@ -93,12 +93,12 @@ public class SelectCount : MonoBehaviour {
                 // starLevel is assumed to be at most StarUpTiao.Length; a larger value throws
                 // IndexOutOfRangeException.
                 for (int i = 0; i < Global.currentHero.starLevel; i++) {
-                    StarUpTiao[i].transform.localPosition = new Vector3(StarUpTiao[i].transform.localPosition.x, StarUpTiao[i].transform.localPosition.y, 0 - 1.5f);
+                    StarUpTiao[i].transform.localPosition = new Vector3(StarUpTiao[i].transform.localPosition.x, StarUpTiao[i].transform.localPosition.y, -1.5f);
                 }
                 // Star15 holds stars in a triangle, one for star 1, two for star 2 and so on, so n
                 // stars light n(n+1)/2 of them, e.g. starLevel 5 lights 15.
                 for (int i = 0; i < (1 + Global.currentHero.starLevel) * Global.currentHero.starLevel / 2; i++) {
-                    Star15[i].transform.localPosition = new Vector3(Star15[i].transform.localPosition.x, Star15[i].transform.localPosition.y, 0 - 3.5f);
+                    Star15[i].transform.localPosition = new Vector3(Star15[i].transform.localPosition.x, Star15[i].transform.localPosition.y, -3.5f);
                 }
             }
             TextLevel.GetComponent<TextMesh>().text = Global.currentHero.level.ToString();
@@ -137,54 +137,54 @@ public class SelectCount : MonoBehaviour {
         TextCoin.GetComponent<TextMesh>().text = Global.playerData.coin.ToString();
         // Same hide-all-then-show-n pattern as the star bars above, for the plain star row.
         for (int i = 0; i < star.Length; i++) {
-            star[i].transform.localPosition = new Vector3(star[i].transform.localPosition.x, star[i].transform.localPosition.y, 0 - 0.5f);
+            star[i].transform.localPosition = new Vector3(star[i].transform.localPosition.x, star[i].transform.localPosition.y, -0.5f);
         }
         if (enable)
         {
             for (int i = 0; i < Global.currentHero.starLevel; i++)
             {
-                star[i].transform.localPosition = new Vector3(star[i].transform.localPosition.x, star[i].transform.localPosition.y, 0 - 1.5f);
+                star[i].transform.localPosition = new Vector3(star[i].transform.localPosition.x, star[i].transform.localPosition.y, -1.5f);
             }
         }
 
         // Both coloured and greyed portraits are pushed back; only the one for the selected hero
         // is brought forward below.
         for (int i = 0; i < TouXiang.Length; i++) {
-            TouXiang[i].transform.localPosition = new Vector3(TouXiang[i].transform.localPosition.x, TouXiang[i].transform.localPosition.y, 0 + 0.5f);
+            TouXiang[i].transform.localPosition = new Vector3(TouXiang[i].transform.localPosition.x, TouXiang[i].transform.localPosition.y, 0.5f);
         }
         for (int i = 0; i < TouXiang_Black.Length; i++) {
-            TouXiang_Black[i].transform.localPosition = new Vector3(TouXiang_Black[i].transform.localPosition.x, TouXiang_Black[i].transform.localPosition.y, 0 + 0.5f);
+            TouXiang_Black[i].transform.localPosition = new Vector3(TouXiang_Black[i].transform.localPosition.x, TouXiang_Black[i].transform.localPosition.y, 0.5f);
         }
         for (int i = 0; i < selectHero_1.Length; i++) {
-            selectHero_1[i].transform.localPosition = new Vector3(selectHero_1[i].transform.localPosition.x, selectHero_1[i].transform.localPosition.y, 0 - 0.5f);
+            selectHero_1[i].transform.localPosition = new Vector3(selectHero_1[i].transform.localPosition.x, selectHero_1[i].transform.localPosition.y, -0.5f);
         }
         for (int i = 0; i < selectHero_2.Length; i++) {
-            selectHero_2[i].transform.localPosition = new Vector3(selectHero_2[i].transform.localPosition.x, selectHero_2[i].transform.localPosition.y, 0 - 0.5f);
+            selectHero_2[i].transform.localPosition = new Vector3(selectHero_2[i].transform.localPosition.x, selectHero_2[i].transform.localPosition.y, -0.5f);
         }
         for (int i = 0; i < selectHero_3.Length; i++) {
-            selectHero_3[i].transform.localPosition = new Vector3(selectHero_3[i].transform.localPosition.x, selectHero_3[i].transform.localPosition.y, 0 - 0.5f);
+            selectHero_3[i].transform.localPosition = new Vector3(selectHero_3[i].transform.localPosition.x, selectHero_3[i].transform.localPosition.y, -0.5f);
         }
         for (int i = 0; i < selectHero_4.Length; i++) {
-            selectHero_4[i].transform.localPosition = new Vector3(selectHero_4[i].transform.localPosition.x, selectHero_4[i].transform.localPosition.y, 0 - 0.5f);
+            selectHero_4[i].transform.localPosition = new Vector3(selectHero_4[i].transform.localPosition.x, selectHero_4[i].transform.localPosition.y, -0.5f);
         }
 
         // The selected hero goes in the first slot and the next three ids, wrapping past the last
         // hero to index 0, fill the other three slots and their buttons. With 8 heroes and
         // selection 6 the buttons get indices 7, 0, 1.
         int num = selectCount;
-        selectHero_1[num].transform.localPosition = new Vector3(selectHero_1[num].transform.localPosition.x, selectHero_1[num].transform.localPosition.y, 0 - 1.5f);
+        selectHero_1[num].transform.localPosition = new Vector3(selectHero_1[num].transform.localPosition.x, selectHero_1[num].transform.localPosition.y, -1.5f);
         if (!Global.IsLockedHero())
         {
-            TouXiang[num].transform.localPosition = new Vector3(TouXiang[num].transform.localPosition.x, TouXiang[num].transform.localPosition.y, 0 - 0.5f);
+            TouXiang[num].transform.localPosition = new Vector3(TouXiang[num].transform.localPosition.x, TouXiang[num].transform.localPosition.y, -0.5f);
         }else{
-            TouXiang_Black[num].transform.localPosition = new Vector3(TouXiang_Black[num].transform.localPosition.x, TouXiang_Black[num].transform.localPosition.y, 0 - 0.5f);
+            TouXiang_Black[num].transform.localPosition = new Vector3(TouXiang_Black[num].transform.localPosition.x, TouXiang_Black[num].transform.localPosition.y, -0.5f);
         }
         num++;
         if (num >= selectHero_1.Length)
         {
             num = 0;
         }
-        selectHero_2[num].transform.localPosition = new Vector3(selectHero_2[num].transform.localPosition.x, selectHero_2[num].transform.localPosition.y, 0 - 1.5f);
+        selectHero_2[num].transform.localPosition = new Vector3(selectHero_2[num].transform.localPosition.x, selectHero_2[num].transform.localPosition.y, -1.5f);
         StartScene_Button_SelectHero temp = Button_SelectHero_1.GetComponent<StartScene_Button_SelectHero>();
         // Turns the wrapped index back into a hero id, e.g. 2 gives 110103.
         temp.selectHeroId = 110101 + num;
@@ -194,7 +194,7 @@ public class SelectCount : MonoBehaviour {
         {
             num = 0;
         }
-        selectHero_3[num].transform.localPosition = new Vector3(selectHero_3[num].transform.localPosition.x, selectHero_3[num].transform.localPosition.y, 0 - 1.5f);
+        selectHero_3[num].transform.localPosition = new Vector3(selectHero_3[num].transform.localPosition.x, selectHero_3[num].transform.localPosition.y, -1.5f);
         temp = Button_SelectHero_2.GetComponent<StartScene_Button_SelectHero>();
         temp.selectHeroId = 110101 + num;
 
@@ -203,7 +203,7 @@ public class SelectCount : MonoBehaviour {
         {
             num = 0;
         }
-        selectHero_4[num].transform.localPosition = new Vector3(selectHero_4[num].transform.localPosition.x, selectHero_4[num].transform.localPosition.y, 0 - 1.5f);
+        selectHero_4[num].transform.localPosition = new Vector3(selectHero_4[num].transform.localPosition.x, selectHero_4[num].transform.localPosition.y, -1.5f);
         temp = Button_SelectHero_3.GetComponent<StartScene_Button_SelectHero>();
         temp.selectHeroId = 110101 + num;
         
@@ -407,11 +407,11 @@ public class SelectCount : MonoBehaviour {
         }
 
         for (int i = 0; i < Tips.Length; i++) {
-            Tips[i].transform.localPosition = new Vector3(Tips[i].transform.localPosition.x, Tips[i].transform.localPosition.y, 0 + 0.5f);
+            Tips[i].transform.localPosition = new Vector3(Tips[i].transform.localPosition.x, Tips[i].transform.localPosition.y, 0.5f);
         }
         if (id == 0) {
             TextName.GetComponent<TextMesh>().text = "乌西雅";
-            Tips[0].transform.localPosition = new Vector3(Tips[0].transform.localPosition.x, Tips[0].transform.localPosition.y, 0 - 1);
+            Tips[0].transform.localPosition = new Vector3(Tips[0].transform.localPosition.x, Tips[0].transform.localPosition.y, -1);
             Text_StarUP[0].GetComponent<TextMesh>().text = "+25%攻击距离";
             Text_StarUP[1].GetComponent<TextMesh>().text = "+25%装甲";
             Text_StarUP[2].GetComponent<TextMesh>().text = "+35%攻击频率";
@@ -419,7 +419,7 @@ public class SelectCount : MonoBehaviour {
             Text_StarUP[4].GetComponent<TextMesh>().text = "+45%攻击伤害";
         } else if (id == 1){
             TextName.GetComponent<TextMesh>().text = "玛拉基";
-            Tips[1].transform.localPosition = new Vector3(Tips[1].transform.localPosition.x, Tips[1].transform.localPosition.y, 0 - 1);
+            Tips[1].transform.localPosition = new Vector3(Tips[1].transform.localPosition.x, Tips[1].transform.localPosition.y, -1);
             Text_StarUP[0].GetComponent<TextMesh>().text = "+25%箭矢速度";
             Text_StarUP[1].GetComponent<TextMesh>().text = "+25%攻击伤害";
             Text_StarUP[2].GetComponent<TextMesh>().text = "+35%攻击范围";
@@ -427,7 +427,7 @@ public class SelectCount : MonoBehaviour {
             Text_StarUP[4].GetComponent<TextMesh>().text = "+45%移动速度";
         }else if (id == 2){
             TextName.GetComponent<TextMesh>().text = "友尼基";
-            Tips[2].transform.localPosition = new Vector3(Tips[2].transform.localPosition.x, Tips[2].transform.localPosition.y, 0 - 1);
+            Tips[2].transform.localPosition = new Vector3(Tips[2].transform.localPosition.x, Tips[2].transform.localPosition.y, -1);
             Text_StarUP[0].GetComponent<TextMesh>().text = "+25%攻击范围";
             Text_StarUP[1].GetComponent<TextMesh>().text = "+25%攻击频率";
             Text_StarUP[2].GetComponent<TextMesh>().text = "+35%生命";
@@ -435,7 +435,7 @@ public class SelectCount : MonoBehaviour {
             Text_StarUP[4].GetComponent<TextMesh>().text = "+45%装甲";
         }else if (id == 3){
             TextName.GetComponent<TextMesh>().text = "亚撒利雅";
-            Tips[3].transform.localPosition = new Vector3(Tips[3].transform.localPosition.x, Tips[3].transform.localPosition.y, 0 - 1);
+            Tips[3].transform.localPosition = new Vector3(Tips[3].transform.localPosition.x, Tips[3].transform.localPosition.y, -1);
             Text_StarUP[0].GetComponent<TextMesh>().text = "+25%生命";
             Text_StarUP[1].GetComponent<TextMesh>().text = "+25%攻击频率";
             Text_StarUP[2].GetComponent<TextMesh>().text = "+35%攻击范围";
@@ -443,7 +443,7 @@ public class SelectCount : MonoBehaviour {
             Text_StarUP[4].GetComponent<TextMesh>().text = "+45%攻击伤害";
         }else if (id == 4){
             TextName.GetComponent<TextMesh>().text = "迦玛列";
-            Tips[4].transform.localPosition = new Vector3(Tips[4].transform.localPosition.x, Tips[4].transform.localPosition.y, 0 - 1);
+            Tips[4].transform.localPosition = new Vector3(Tips[4].transform.localPosition.x, Tips[4].transform.localPosition.y, -1);
             Text_StarUP[0].GetComponent<TextMesh>().text = "+25%攻击频率";
             Text_StarUP[1].GetComponent<TextMesh>().text = "+25%装甲";
             Text_StarUP[2].GetComponent<TextMesh>().text = "+35%攻击范围";
@@ -451,7 +451,7 @@ public class SelectCount : MonoBehaviour {
             Text_StarUP[4].GetComponent<TextMesh>().text = "+45%生命";
         }else if (id == 5){
             TextName.GetComponent<TextMesh>().text = "巴沙";
-            Tips[5].transform.localPosition = new Vector3(Tips[5].transform.localPosition.x, Tips[5].transform.localPosition.y, 0 - 1);
+            Tips[5].transform.localPosition = new Vector3(Tips[5].transform.localPosition.x, Tips[5].transform.localPosition.y, -1);
             Text_StarUP[0].GetComponent<TextMesh>().text = "+25%子弹速度";
             Text_StarUP[1].GetComponent<TextMesh>().text = "+25%攻击范围";
             Text_StarUP[2].GetComponent<TextMesh>().text = "+35%攻击频率";
@@ -459,7 +459,7 @@ public class SelectCount : MonoBehaviour {
             Text_StarUP[4].GetComponent<TextMesh>().text = "+45%攻击伤害";
         }else if (id == 6){
             TextName.GetComponent<TextMesh>().text = "亚哈斯";
-            Tips[6].transform.localPosition = new Vector3(Tips[6].transform.localPosition.x, Tips[6].transform.localPosition.y, 0 - 1);
+            Tips[6].transform.localPosition = new Vector3(Tips[6].transform.localPosition.x, Tips[6].transform.localPosition.y, -1);
             Text_StarUP[0].GetComponent<TextMesh>().text = "+25%装甲";
             Text_StarUP[1].GetComponent<TextMesh>().text = "+25%攻击范围";
             Text_StarUP[2].GetComponent<TextMesh>().text = "+35%攻击伤害";
@@ -467,7 +467,7 @@ public class SelectCount : MonoBehaviour {
             Text_StarUP[4].GetComponent<TextMesh>().text = "+45%移动速度";
         }else if (id == 7){
             TextName.GetComponent<TextMesh>().text = "耶利米";
-            Tips[7].transform.localPosition = new Vector3(Tips[7].transform.localPosition.x, Tips[7].transform.localPosition.y, 0 - 1);
+            Tips[7].transform.localPosition = new Vector3(Tips[7].transform.localPosition.x, Tips[7].transform.localPosition.y, -1);
             Text_StarUP[0].GetComponent<TextMesh>().text = "+25%爆炸范围";
             Text_StarUP[1].GetComponent<TextMesh>().text = "+25%投掷距离";
             Text_StarUP[2].GetComponent<TextMesh>().text = "+35%炸弹飞行速度";
