@@ -55,7 +55,7 @@ namespace Example
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("jewel " + Global.playerData.jewel + ", coin " + Global.playerData.coin + ", stones " + Global.stoneCount
                 + ", kills " + Global.killCount + ", crystals " + Global.coinCurrentGame + ", map level " + Global.currentMapLevel
-                + ", best map " + Global.maxMapLevel + ", selected " + Global.selectHeroName);
+                + ", best map " + Global.maxMapLevel + ", selected " + Global.selectHeroId);
             foreach (Hero h in Global.playerData.herosList)
             {
                 sb.AppendLine("hero " + h.id + ": level " + h.level + ", star " + h.starLevel + (h.isLocked ? ", locked" : ", unlocked"));

@@ -118,7 +118,7 @@ public class ExampleScript:MonoBehaviour
                 case "YOUR_MONEY_SCENE_ID":
                         // This reward is granted as soon as the ad shows, not on close, and is
                         // saved at once.
-                        StartMapDialog.instance.HideMoneyDialong();
+                        StartMapDialog.instance.HideMoneyDialog();
                         Global.playerData.jewel += 500;
                         Global.playerData.coin += 2;
                         GameObject.Find("SelectCount").GetComponent<SelectCount>().

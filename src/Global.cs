@@ -11,7 +11,7 @@ using System;
 public class Global
 {
     public static bool isOpenShop = false;
-    public static bool isLevelUpStart = false;
+    public static bool isLevelUpStar = false;
     public static bool isLevelUp = false;
     public static bool IsFirst = false;
     public static bool IsWeb = false;
@@ -28,7 +28,7 @@ public class Global
     //地图
     public static string oldScene = "Map01";                //该场景
     public static string nextScene = string.Empty;          //下一场景
-    public static int selectHeroName = 0;                   //选中的英雄
+    public static int selectHeroId = 0;                   //选中的英雄
     public static int stoneCount = 0;
 
     public static List<Hero> currentHerosList = new List<Hero>();//每次进入场景前 决定场景当前人数和类型和ID
@@ -78,7 +78,7 @@ public class Global
         bool temp = false;
         for (int i = 0; i < playerData.herosList.Count;i++ )
         {
-            if (selectHeroName == playerData.herosList[i].id)
+            if (selectHeroId == playerData.herosList[i].id)
             {
                 currentHero = playerData.herosList[i];
                 if (playerData.herosList[i].isLocked == false)
@@ -98,7 +98,7 @@ public class Global
         bool temp = true;
         for (int i = 0; i < playerData.herosList.Count; i++)
         {
-            if (selectHeroName == playerData.herosList[i].id)
+            if (selectHeroId == playerData.herosList[i].id)
             {
                 if (playerData.herosList[i].isLocked == false)
                 {

@@ -119,7 +119,7 @@ public class HttpManager
 
                         // The first hero is always selected on load. UpdateCurrentHero must come after
                         // the roster is rebuilt.
-                        Global.selectHeroName = 110101;
+                        Global.selectHeroId = 110101;
                         Global.UpdateCurrentHero();
 
                         Global.BaoXiang_Level = int.Parse(response.BaoXiang_Level);
@@ -182,7 +182,7 @@ public class HttpManager
                 Global.playerData.coin = 0;
                 Global.playerData.jewel = 0;
 
-                Global.selectHeroName = 110101;
+                Global.selectHeroId = 110101;
                 Global.UpdateCurrentHero();
 
                 Global.BaoXiang_Level = 0;
@@ -230,7 +230,7 @@ public class HttpManager
                 Global.playerData.coin = int.Parse(r.Coin);
                 Global.playerData.jewel = int.Parse(r.Jewel);
 
-                Global.selectHeroName = 110101;
+                Global.selectHeroId = 110101;
                 Global.UpdateCurrentHero();
 
                 Global.BaoXiang_Level = int.Parse(r.BaoXiang_Level);
@@ -281,7 +281,7 @@ public class HttpManager
             request.TagType = "1004";
             request.AddJewel = Global.stoneCount.ToString();
             request.AddKillCount = Global.killCount.ToString();
-            request.HeroId = Global.selectHeroName.ToString();
+            request.HeroId = Global.selectHeroId.ToString();
 
             //发送请求
             string url = "http://" + Global.SERVERIP + "/Server.Proxy/ExitMap.aspx";
@@ -365,7 +365,7 @@ public class HttpManager
 
             for (int i = 0; i < Global.playerData.herosList.Count; i++)
             {
-                if (Global.playerData.herosList[i].id == Global.selectHeroName)
+                if (Global.playerData.herosList[i].id == Global.selectHeroId)
                 {
                     Global.playerData.herosList[i].killCount += Global.killCount;
                     break;
@@ -411,7 +411,7 @@ public class HttpManager
 
             request.PlayerId = Global.playerData.playerID.ToString();
             request.TagType = "1003";
-            request.HeroId = (Global.selectHeroName).ToString();
+            request.HeroId = Global.selectHeroId.ToString();
 
             //发送请求
             string url = "http://" + Global.SERVERIP + "/Server.Proxy/HeroLevelUp.aspx";
@@ -486,7 +486,7 @@ public class HttpManager
         {
             for (int i = 0; i < Global.playerData.herosList.Count; i++)
             {
-                if (Global.playerData.herosList[i].id == Global.selectHeroName)
+                if (Global.playerData.herosList[i].id == Global.selectHeroId)
                 {
                     // The cost is the current level times 10, so going from level 5 to 6 costs 50
                     // jewels. The jewels are taken first and refunded if the balance goes
@@ -541,7 +541,7 @@ public class HttpManager
 
             request.PlayerId = Global.playerData.playerID.ToString();
             request.TagType = "1005";
-            request.HeroId = (Global.selectHeroName).ToString();
+            request.HeroId = Global.selectHeroId.ToString();
 
             //发送请求
             string url = "http://" + Global.SERVERIP + "/Server.Proxy/HeroStarUp.aspx";
@@ -616,7 +616,7 @@ public class HttpManager
         {
             for (int i = 0; i < Global.playerData.herosList.Count; i++)
             {
-                if (Global.playerData.herosList[i].id == Global.selectHeroName)
+                if (Global.playerData.herosList[i].id == Global.selectHeroId)
                 {
                     // The star is raised first and then priced by the new star level; 1 through 5
                     // cost 200, 600, 2000, 6000 and 18000.
@@ -720,7 +720,7 @@ public class HttpManager
 
             request.PlayerId = Global.playerData.playerID.ToString();
             request.TagType = "1006";
-            request.LevelUpItemId = (itemId).ToString();
+            request.LevelUpItemId = itemId.ToString();
 
             //发送请求
             string url = "http://" + Global.SERVERIP + "/Server.Proxy/ItemLevelUp.aspx";

@@ -16,7 +16,7 @@ public class JiangLiJinBi : MyButtonBase
     void OnMouseUp()
     {
         // Shows the dialog before the base class's release handling runs.
-        StartMapDialog.instance.ShowMoneyDialong();
+        StartMapDialog.instance.ShowMoneyDialog();
         MyOnMouseUp();
     }
 }

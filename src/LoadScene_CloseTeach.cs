@@ -15,7 +15,7 @@ public class LoadScene_CloseTeach : MonoBehaviour {
 
         // The page is reset to 0, so the tutorial reopens at its first page.
         loadScene.GetComponent<LoadScene_UpdataUI>().teachPage = 0;
-        loadScene.GetComponent<LoadScene_UpdataUI>().UpdataTeachUI();
+        loadScene.GetComponent<LoadScene_UpdataUI>().UpdateTeachUI();
     }
 
 }

@@ -12,6 +12,6 @@ public class LoadScene_Left : MonoBehaviour {
         {
             loadScene.GetComponent<LoadScene_UpdataUI>().teachPage = 0;
         }
-        loadScene.GetComponent<LoadScene_UpdataUI>().UpdataTeachUI();
+        loadScene.GetComponent<LoadScene_UpdataUI>().UpdateTeachUI();
     }
 }

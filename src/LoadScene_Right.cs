@@ -21,11 +21,11 @@ public class LoadScene_Right : MonoBehaviour {
             Back.transform.localPosition = new Vector3(Back.transform.localPosition.x, Back.transform.localPosition.y, -1.0f);
             Teach.transform.localPosition = new Vector3(Teach.transform.localPosition.x, Teach.transform.localPosition.y, 20.0f);
             loadScene.GetComponent<LoadScene_UpdataUI>().teachPage = 0;
-            loadScene.GetComponent<LoadScene_UpdataUI>().UpdataTeachUI();
+            loadScene.GetComponent<LoadScene_UpdataUI>().UpdateTeachUI();
         }
         else
         {
-            loadScene.GetComponent<LoadScene_UpdataUI>().UpdataTeachUI();
+            loadScene.GetComponent<LoadScene_UpdataUI>().UpdateTeachUI();
             
         }
     }

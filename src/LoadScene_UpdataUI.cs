@@ -12,7 +12,7 @@ public class LoadScene_UpdataUI : MonoBehaviour {
     /// Only the picture whose index equals teachPage comes forward to z -1; every other one goes
     /// back to z 20. A teachPage outside the array shows no picture at all.
     /// </summary>
-    public void UpdataTeachUI()
+    public void UpdateTeachUI()
     {
         for (int i = 0; i < teachPicture.Length; i++)
         {

@@ -10,6 +10,6 @@ public class MoneyDialog : MonoBehaviour {
 
     public void Cancel()
     {
-        StartMapDialog.instance.HideMoneyDialong();
+        StartMapDialog.instance.HideMoneyDialog();
     }
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SelectCount : MonoBehaviour {
     /// <summary>
-    /// Zero-based index of the selected hero, derived from the last digit of Global.selectHeroName;
+    /// Zero-based index of the selected hero, derived from the last digit of Global.selectHeroId;
     /// the left/right arrows and StarMap_SelectHero write full hero ids here instead.
     /// </summary>
     public int selectCount;
@@ -63,7 +63,7 @@ public class SelectCount : MonoBehaviour {
     {
         // Hero ids end in 1..8, so e.g. 110103 % 10 - 1 = 2. A last digit of 0 or 9 would give -1
         // or 8 and index past the 8-entry arrays below.
-        selectCount = (Global.selectHeroName % 10 - 1);
+        selectCount = Global.selectHeroId % 10 - 1;
         // Must run before any Global.currentHero read; when it returns false, currentHero is not
         // used and placeholder values are shown instead.
         bool enable = Global.UpdateCurrentHero();
@@ -72,7 +72,7 @@ public class SelectCount : MonoBehaviour {
         if (Global.StartScene_IsOpenMarket) //直接打开市场
         {
             Global.isOpenShop = true;
-            UpdateMaketUI();
+            UpdateMarketUI();
             Market.transform.localPosition = new Vector3(Market.transform.localPosition.x, Market.transform.localPosition.y, -6);
             Book.transform.localPosition = new Vector3(Book.transform.localPosition.x, Book.transform.localPosition.y, 20);
             StarLevelUp.transform.localPosition = new Vector3(StarLevelUp.transform.localPosition.x, StarLevelUp.transform.localPosition.y, 20);
@@ -488,7 +488,7 @@ public class SelectCount : MonoBehaviour {
     /// item level from Global.GetItemIdToLevel. Items 1-4 accept levels 1..5 and items 5-7 accept
     /// 0..5; either way 0 draws nothing.
     /// </summary>
-    public void UpdateMaketUI()
+    public void UpdateMarketUI()
     {
         for (int i = 0; i < MaketStar_1.Length; i++) {
             MaketStar_1[i].transform.localPosition = new Vector3(MaketStar_1[i].transform.localPosition.x, MaketStar_1[i].transform.localPosition.y, 1);

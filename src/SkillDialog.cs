@@ -14,7 +14,7 @@ public class SkillDialog : MonoBehaviour {
     }
 
     public void Cancel(){
-        StartMapDialog.instance.HideSkillDialong();
+        StartMapDialog.instance.HideSkillDialog();
     }
 
 }

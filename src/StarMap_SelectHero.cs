@@ -6,7 +6,7 @@ public class StarMap_SelectHero : MonoBehaviour {
     public GameObject currentSelectHero;
     public GameObject heroBlack;
     /// <summary>
-    /// Full hero id, compared directly with the ids in herosList and Global.selectHeroName.
+    /// Full hero id, compared directly with the ids in herosList and Global.selectHeroId.
     /// </summary>
     public int HeroId;//该物体对应的ID，看自己需求定义
     private bool enable;//标记该id英雄是否解锁
@@ -27,7 +27,7 @@ public class StarMap_SelectHero : MonoBehaviour {
         }
 
         // Only the hero already selected marks itself and refreshes the current hero on load.
-        if (Global.selectHeroName == HeroId) {            
+        if (Global.selectHeroId == HeroId) {            
             currentSelectHero.transform.localPosition = new Vector3(currentSelectHero.transform.localPosition.x, currentSelectHero.transform.localPosition.y, -4);
             Global.UpdateCurrentHero();
             UpdatePropertyUI();
@@ -36,12 +36,12 @@ public class StarMap_SelectHero : MonoBehaviour {
 
     void OnMouseDown()
     {
-        // Locked heroes ignore taps, so a locked id is never written to Global.selectHeroName.
+        // Locked heroes ignore taps, so a locked id is never written to Global.selectHeroId.
         if (enable) {
             selectCount.GetComponent<SelectCount>().selectCount = HeroId;
             selectCount.GetComponent<SelectCount>().FlashUI();
             currentSelectHero.transform.localPosition = new Vector3(currentSelectHero.transform.localPosition.x, currentSelectHero.transform.localPosition.y, -4);
-            Global.selectHeroName = HeroId;
+            Global.selectHeroId = HeroId;
             Global.UpdateCurrentHero();
             UpdatePropertyUI();
         }

@@ -21,27 +21,27 @@ public class StartMapDialog : MonoBehaviour
         skillDialog.SetActive(false);
     }
 
-    public void ShowMoneyDialong()
+    public void ShowMoneyDialog()
     {
         moneyDialog.SetActive(true);
     }
-    public void HideMoneyDialong()
+    public void HideMoneyDialog()
     {
         moneyDialog.SetActive(false);
     }
 
-    public void ShowSkillDialong(StartScene_Button_StarUp startScene_Button_StarUp)
+    public void ShowSkillDialog(StartScene_Button_StarUp startScene_Button_StarUp)
     {
         skillDialog.SetActive(true);
         // Hands the pressing button to the dialog. It is set on every show, so it always refers to
         // the latest caller.
         skillDialog.GetComponent<SkillDialog>().startScene_Button_StarUp = startScene_Button_StarUp;
     }
-    public void HideSkillDialong()
+    public void HideSkillDialog()
     {
         skillDialog.SetActive(false);
     }
-    public bool IsShowSkillDialong()
+    public bool IsShowSkillDialog()
     {
         // Uses activeInHierarchy, so this is also false while a parent object is inactive.
         return skillDialog.gameObject.activeInHierarchy;

@@ -8,7 +8,7 @@ public class StartScene_Button_SelectHero : MonoBehaviour
     void OnMouseDown()
     {
         // This only stores the choice. Unlock is checked when entering the wait scene.
-        Global.selectHeroName = selectHeroId;
+        Global.selectHeroId = selectHeroId;
         sc.GetComponent<SelectCount>().FlashUI_StartScene_SelectHero();
     }
 }

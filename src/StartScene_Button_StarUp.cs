@@ -35,13 +35,13 @@ public class StartScene_Button_StarUp : MonoBehaviour
     }
     void OnMouseDown()
     {
-        if (!Global.isLevelUpStart)
+        if (!Global.isLevelUpStar)
         {
             return;
         }
 
         // Presses are ignored while the skill dialog is open.
-        if (StartMapDialog.instance.IsShowSkillDialong())
+        if (StartMapDialog.instance.IsShowSkillDialog())
         {
             return;
         }
@@ -105,7 +105,7 @@ public class StartScene_Button_StarUp : MonoBehaviour
         // Cleared here so the dialog opens only once per press.
         if (showAd)
         {
-            StartMapDialog.instance.ShowSkillDialong(this);
+            StartMapDialog.instance.ShowSkillDialog(this);
             showAd = false;
         }
     }

@@ -25,7 +25,7 @@ public class StartScene_EnterWaitScene : MonoBehaviour
         // check, so a refused entry leaves it empty.
         Global.currentHerosList = new List<Hero>();
         Hero temp = new Hero();
-        temp.id = Global.selectHeroName;
+        temp.id = Global.selectHeroId;
         temp.level = 1;
         temp.starLevel = 1;
         // A hero missing from the saved list counts as locked. A found hero takes its saved level
@@ -51,7 +51,7 @@ public class StartScene_EnterWaitScene : MonoBehaviour
         }
         Global.currentHerosList.Add(temp);
         Global.currentHerosIdList = new List<int>();
-        Global.currentHerosIdList.Add(Global.selectHeroName);
+        Global.currentHerosIdList.Add(Global.selectHeroId);
 
         // Loaded only once both lists hold the single chosen hero.
         Application.LoadLevel("WaitMap");

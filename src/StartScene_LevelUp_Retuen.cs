@@ -23,9 +23,9 @@ public class StartScene_LevelUp_Retuen : MonoBehaviour {
     {
         // Clearing both flags makes the level and star buttons ignore presses until a panel is
         // opened again.
-        if (Global.isLevelUpStart)
+        if (Global.isLevelUpStar)
         {
-            Global.isLevelUpStart = false;
+            Global.isLevelUpStar = false;
         }
         if (Global.isLevelUp)
         {

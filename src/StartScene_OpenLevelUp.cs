@@ -32,7 +32,7 @@ public class StartScene_OpenLevelUp : MonoBehaviour
         // The flag is set even when the hero turns out to be locked.
         if (type == UpType.星级)
         {
-            Global.isLevelUpStart = true;
+            Global.isLevelUpStar = true;
         }
         if (type == UpType.等级)
         {

@@ -27,7 +27,7 @@ public class StartScene_OpenMaket : MonoBehaviour {
         // Set first so that item buttons accept presses. The shop contents are refreshed before
         // the shop is brought forward.
         Global.isOpenShop = true;
-        sl.GetComponent<SelectCount>().UpdateMaketUI();
+        sl.GetComponent<SelectCount>().UpdateMarketUI();
         Button_Down.transform.localPosition = new Vector3(Button_Down.transform.localPosition.x,
             Button_Down.transform.localPosition.y, -0.5f);
         // The shop goes to z -6, while the book and both upgrade panels go to z 20, so only the

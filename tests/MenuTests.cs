@@ -111,7 +111,7 @@ public class MenuTests : GameTest
 
         Press("StartScene_Button_SelectHero1");
 
-        Assert.Equal(110102, Global.selectHeroName);
+        Assert.Equal(110102, Global.selectHeroId);
         Assert.Equal(new[] { "玛拉基", "1", "0", "0%", " " },
             new[] { "TextName", "TextLevel", "TextFireScore", "TextProfit", "TextProperty" }.Select(Text));
         Assert.Equal(-0.5f, Z("Star1"));
@@ -283,12 +283,12 @@ public class MenuTests : GameTest
         Assert.Equal((8f, 4f), (Find(row + "110102_C(Clone)").transform.localScale.x, Find(row + "110101_C(Clone)").transform.localScale.x));
 
         Press("110102");
-        Assert.Equal(110102, Global.selectHeroName);
+        Assert.Equal(110102, Global.selectHeroId);
         Assert.Equal("玛拉基", Text("TextName"));
         Assert.Equal(-4f, Z("110102_Selected"));
 
         Press("110103");
-        Assert.Equal(110102, Global.selectHeroName);
+        Assert.Equal(110102, Global.selectHeroId);
     }
 
     [Fact]
