@@ -13,7 +13,7 @@ public class Dialog : MonoBehaviour {
     private Transform btn2 ;
     private Transform btn2Back ;
 
-    private Vector3 textBasePostion = new Vector3();
+    private Vector3 textBasePosition = new Vector3();
 
 
 
@@ -37,7 +37,7 @@ public class Dialog : MonoBehaviour {
     {
       
 
-        textBasePostion = gameObject.transform.Find("Text").position;
+        textBasePosition = gameObject.transform.Find("Text").position;
 
     
 
@@ -124,19 +124,19 @@ public class Dialog : MonoBehaviour {
             currentText.text += text[i];
             
         }
-        SetTextsPostion();
+        SetTextsPosition();
     }
-    private void SetTextsPostion()
+    private void SetTextsPosition()
     {
         
         // Integer division, e.g. 5 lines gives 2, so the block starts 0.6 above the base and steps
         // down by 0.3.
         float t = texts.Count / 2;
         t *= 0.3f;
-        t = t + textBasePostion.y ;
+        t = t + textBasePosition.y ;
         for (int i = 0; i < texts.Count; i++)
         {
-            texts[i].transform.position = new Vector3(textBasePostion.x, t - i * 0.3f, -1f);
+            texts[i].transform.position = new Vector3(textBasePosition.x, t - i * 0.3f, -1f);
         }
 
     }

@@ -184,9 +184,8 @@ public class ExampleScript:MonoBehaviour
                         // 250 stones give 500 + 170 = 670 gems, where integer division would give
                         // 136.
                         int profit = GetProfit(Global.currentHero.level);
-                        float temp = Global.stoneCount;
-                        int tempAd = (int)((temp / 100) * profit);
-                        Global.playerData.jewel += Global.stoneCount * 2+tempAd;
+                        int bonus = (int)(Global.stoneCount / 100f * profit);
+                        Global.playerData.jewel += Global.stoneCount * 2+bonus;
                         // Zeroed before saving so the stones are never paid twice.
                         Global.stoneCount = 0;
 
@@ -320,31 +319,31 @@ public class ExampleScript:MonoBehaviour
     /// </summary>
     public int GetProfit(int Level)
     {
-        int tempMoney;
+        int profit;
         if (Level > 0 && Level <= 20)
         {
-            tempMoney = (Level - 1) * 2;
+            profit = (Level - 1) * 2;
         }
         else if (Level > 20 && Level <= 40)
         {
-            tempMoney = 38 + (Level - 20) * 3;
+            profit = 38 + (Level - 20) * 3;
         }
         else if (Level > 40 && Level <= 60)
         {
-            tempMoney = 98 + (Level - 40) * 4;
+            profit = 98 + (Level - 40) * 4;
         }
         else if (Level > 60 && Level <= 80)
         {
-            tempMoney = 178 + (Level - 60) * 5;
+            profit = 178 + (Level - 60) * 5;
         }
         else if (Level > 80 && Level <= 99)
         {
-            tempMoney = 278 + (Level - 80) * 6;
+            profit = 278 + (Level - 80) * 6;
         }
         else
         {
-            tempMoney = 0;
+            profit = 0;
         }
-        return tempMoney;
+        return profit;
     }
 }

@@ -19,7 +19,7 @@ public class Flicker : MonoBehaviour {
 
 
     float time = 0;
-    float endTime = 0;
+    float elapsed = 0;
     bool isEnd = false;
 	// Update is called once per frame
 	void Update () {
@@ -28,7 +28,7 @@ public class Flicker : MonoBehaviour {
             return ;
         }
          time += Time.deltaTime;
-         endTime += Time.deltaTime;
+         elapsed += Time.deltaTime;
 
         if (time >= 0.3f)
         {
@@ -36,12 +36,12 @@ public class Flicker : MonoBehaviour {
             for (int i = 0; i < moveForDirection.nodes.Count; i++)
             {
                 Color c = moveForDirection.nodes[i].GetComponent<Renderer>().material.color;
-                // Alpha steps every 0.3 seconds, e.g. endTime 1.5 gives 0.5.
-                moveForDirection.nodes[i].GetComponent<Renderer>().material.color = new Color(c.r, c.g, c.b, endTime/ 3);
+                // Alpha steps every 0.3 seconds, e.g. elapsed 1.5 gives 0.5.
+                moveForDirection.nodes[i].GetComponent<Renderer>().material.color = new Color(c.r, c.g, c.b, elapsed/ 3);
             }
         }
 
-        if(endTime >= 3)
+        if(elapsed >= 3)
         {
 
             for (int i = 0; i < moveForDirection.nodes.Count; i++)

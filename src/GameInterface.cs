@@ -287,11 +287,11 @@ public class GameInterface {
                 // grow by 100 per star.
                 for (int j = Global.playerData.herosList[i].starLevel; j >= 0; j--)
                 {
-                    int temp = id + j * 100;
-                    UnityEngine.Object o = Resources.Load(temp.ToString());
+                    int starredId = id + j * 100;
+                    UnityEngine.Object o = Resources.Load(starredId.ToString());
                     if (o != null)
                     {
-                        return temp;
+                        return starredId;
                     }
                 }
                 break;
@@ -307,9 +307,9 @@ public class GameInterface {
     /// <returns></returns>
     public static int GetHeroBaseID(int id)
     {
-        string tempid = id.ToString();
+        string idText = id.ToString();
         // Reads the hundreds digit as the star, e.g. 1203 with star 2 gives 1103.
-        int star = int.Parse(tempid[tempid.Length - 3].ToString());
+        int star = int.Parse(idText[idText.Length - 3].ToString());
         return id - (star - 1) * 100;
     }
 

@@ -59,12 +59,11 @@ public class GameScene : MonoBehaviour
     /// drop pool so the same one can't drop during the run.
     /// </summary>
     public void CreatePlayer() {
-		GameObject temp;
-        temp = GameInterface.CreateSelf(new Vector3(0, 0, -0.6f));
+		GameObject head = GameInterface.CreateSelf(new Vector3(0, 0, -0.6f));
 		List<Hero> heros = Global.ReadcurrentHeros();
 
 		for(int i=0;i<heros.Count;i++) {
-			GameInterface.AddHero(temp, heros[i].id,"player");
+			GameInterface.AddHero(head, heros[i].id,"player");
 			heroDropManager.DelDropItem(heros[i].id);
 		}  
 		isOver = false;
@@ -74,11 +73,11 @@ public class GameScene : MonoBehaviour
     {
         if (Global.buyFangYuZhao)
         {
-            GameObject tempObj = UnityEngine.Object.Instantiate(Resources.Load("系统加防状态PFB")) as GameObject;
+            GameObject shieldEffect = UnityEngine.Object.Instantiate(Resources.Load("系统加防状态PFB")) as GameObject;
             // Parents the shield effect to the first node; Update finds it by its "(Clone)" name
             // and destroys it on the first free wall hit.
-            tempObj.transform.parent = GameInterface.player.nodes[0].gameObject.transform;
-            tempObj.transform.position = GameInterface.player.nodes[0].gameObject.transform.position;
+            shieldEffect.transform.parent = GameInterface.player.nodes[0].gameObject.transform;
+            shieldEffect.transform.position = GameInterface.player.nodes[0].gameObject.transform.position;
             Global.freeMove = 1;
         }
 
@@ -94,33 +93,33 @@ public class GameScene : MonoBehaviour
         int rewardNum = 5 + Global.BaoXiang_Level;
         for (int i = -rewardNum; i < rewardNum; i++) {
             for (int j = rewardNum; j > -rewardNum; j--) {
-                int a = GameInterface.rand.Next(3);
-                GameObject obj = null;
-                switch (a) {
+                int gemColor = GameInterface.rand.Next(3);
+                GameObject gemPrefab = null;
+                switch (gemColor) {
                     case 0:
-                        obj = Resources.Load("系统场内道具-宝石-红") as GameObject;
+                        gemPrefab = Resources.Load("系统场内道具-宝石-红") as GameObject;
                         break;
                     case 1:
-                        obj = Resources.Load("系统场内道具-宝石-绿") as GameObject;
+                        gemPrefab = Resources.Load("系统场内道具-宝石-绿") as GameObject;
                         break;
                     case 2:
-                        obj = Resources.Load("系统场内道具-宝石-蓝") as GameObject;
+                        gemPrefab = Resources.Load("系统场内道具-宝石-蓝") as GameObject;
                         break;
                 }
-                // a can only be 0 to 2, so obj is always set before it is instantiated here.
-                GameObject temp = GameObject.Instantiate(obj);
-                temp.tag = "stone";
-                temp.transform.position = new Vector3(i * 0.5f, j * 0.5f);
-                BoxCollider2D boxCollider = temp.AddComponent<BoxCollider2D>();
+                // gemColor can only be 0 to 2, so gemPrefab is always set before it is instantiated here.
+                GameObject gem = GameObject.Instantiate(gemPrefab);
+                gem.tag = "stone";
+                gem.transform.position = new Vector3(i * 0.5f, j * 0.5f);
+                BoxCollider2D boxCollider = gem.AddComponent<BoxCollider2D>();
                 boxCollider.isTrigger = true;
-                Rigidbody2D body = temp.AddComponent<Rigidbody2D>();
+                Rigidbody2D body = gem.AddComponent<Rigidbody2D>();
                 body.isKinematic = false;
                 body.gravityScale = 0;
                 if (isRunTo)
                 {
                     // When isRunTo is set, each gem moves toward the player by itself.
-                    RunTo moneyTemp = temp.AddComponent<RunTo>();
-                    moneyTemp.target = GameInterface.player.gameObject;
+                    RunTo runTo = gem.AddComponent<RunTo>();
+                    runTo.target = GameInterface.player.gameObject;
                 }
             }
         }
@@ -265,12 +264,12 @@ public class GameScene : MonoBehaviour
         if (GameInterface.player.nodes == null||GameInterface.player.nodes.Count==0)
         {
             isOver = true;
-            GameObject tempObj = UnityEngine.Object.Instantiate(Resources.Load("gameOverPFB")) as GameObject;
-            if (tempObj!=null)
+            GameObject gameOverPanel = UnityEngine.Object.Instantiate(Resources.Load("gameOverPFB")) as GameObject;
+            if (gameOverPanel!=null)
             {
-                tempObj.transform.parent = Camera.main.transform;
-                tempObj.transform.position = Camera.main.transform.position;
-                tempObj.transform.position = new Vector3(tempObj.transform.position.x, tempObj.transform.position.y, Camera.main.transform.position.z + 4);
+                gameOverPanel.transform.parent = Camera.main.transform;
+                gameOverPanel.transform.position = Camera.main.transform.position;
+                gameOverPanel.transform.position = new Vector3(gameOverPanel.transform.position.x, gameOverPanel.transform.position.y, Camera.main.transform.position.z + 4);
             }
         }
     }
@@ -282,8 +281,8 @@ public class GameScene : MonoBehaviour
     public void Settlement()
     {
         int bili =  ExampleScript.instance.GetProfit(Global.currentHero.level);
-        int temp = (int)(Global.stoneCount / 100f * bili);
-        Global.playerData.jewel += Global.stoneCount +temp;
+        int bonus = (int)(Global.stoneCount / 100f * bili);
+        Global.playerData.jewel += Global.stoneCount +bonus;
         Global.stoneCount = 0;
         //save
         Global.Save_GameData();
@@ -295,20 +294,20 @@ public class GameScene : MonoBehaviour
 	/// </summary>
 	public void GameOver() {
 		//保存数据
-		List<Hero> temp = new List<Hero> ();
+		List<Hero> survivors = new List<Hero> ();
 		for (int i = 0; i < GameInterface.player.nodes.Count; i++) {
 			Hero hero = new Hero();
 			// The node name up to "(" is read as the numeric id of its prefab, so hero node names
 			// must start with that number.
 			hero.id = GameInterface.GetHeroBaseID(int.Parse(GameInterface.player.nodes[i].name.Split('(')[0]));
-			temp.Add(hero);
+			survivors.Add(hero);
 		}
         Global.oldScene = Global.nextScene;
         Global.nextScene = mapMonsterInfo.nextMapName;
         
         Settlement();
 		
-		Global.SaveHeros (temp);
+		Global.SaveHeros (survivors);
         Application.LoadLevel("WaitMap");
         TalkingDataHelper.CompletedMap(Global.oldScene);
         Debug.Log("GameOver");
@@ -332,61 +331,61 @@ public class GameScene : MonoBehaviour
         {
             return;
         }
-        GameObject temp = null;
+        GameObject pickup = null;
         if (dropItem.type == ItemType.Player)
         {
             // For hero drops the item name is the hero id: it is taken out of the pool, then the
             // matching prefab is loaded by its id.
             heroDropManager.DelDropItem(int.Parse(dropItem.item.name));
-            GameObject tempRes = Resources.Load(GameInterface.GetHeroID(int.Parse(dropItem.item.name)).ToString()) as GameObject;
-            temp = GameObject.Instantiate(tempRes);
+            GameObject heroPrefab = Resources.Load(GameInterface.GetHeroID(int.Parse(dropItem.item.name)).ToString()) as GameObject;
+            pickup = GameObject.Instantiate(heroPrefab);
         }
         else {
-            temp = GameObject.Instantiate(dropItem.item);
+            pickup = GameObject.Instantiate(dropItem.item);
         }      
         switch (dropItem.type)
         {
             case ItemType.AttackSpeed:
-                temp.AddComponent<PlusAttackSpeed>();
+                pickup.AddComponent<PlusAttackSpeed>();
                 break;
             case ItemType.BoomItem:
-                temp.AddComponent<Boom>();
+                pickup.AddComponent<Boom>();
                 break;
             case ItemType.Freeze:
-                temp.AddComponent<MinusSpeed>();
+                pickup.AddComponent<MinusSpeed>();
                 break;    
             case ItemType.Player:
-                temp.AddComponent<HeroItem>();
+                pickup.AddComponent<HeroItem>();
                 // Marked so Node does not reset its position, letting pos below place the pickup.
-                temp.GetComponent<Node>().isInitPos = false;
+                pickup.GetComponent<Node>().isInitPos = false;
                 break;      
             case ItemType.Hp:
-                temp.AddComponent<PlusHp>();
+                pickup.AddComponent<PlusHp>();
                 break;  
             case ItemType.hudun:
-                temp.AddComponent<Protection>();
+                pickup.AddComponent<Protection>();
                 break;
             case ItemType.jinbi:
-                temp.AddComponent<GoldCoin>();
+                pickup.AddComponent<GoldCoin>();
                 break; 
             case ItemType.chitie:
-                temp.AddComponent<Magnet>();
+                pickup.AddComponent<Magnet>();
                 break; 
             case ItemType.baoxiang:
-                temp.AddComponent<TreasureBox>();
+                pickup.AddComponent<TreasureBox>();
                 break; 
         }
 
-        temp.AddComponent<DelItem>();
-        BoxCollider2D boxCollider = temp.AddComponent<BoxCollider2D>();
+        pickup.AddComponent<DelItem>();
+        BoxCollider2D boxCollider = pickup.AddComponent<BoxCollider2D>();
         boxCollider.isTrigger = true;
-        Rigidbody2D body = temp.AddComponent<Rigidbody2D>();
+        Rigidbody2D body = pickup.AddComponent<Rigidbody2D>();
         body.isKinematic = false;
         body.gravityScale = 0;
         // HeroItem reads this name back with int.Parse as the hero id, so the renaming must keep
         // the numeric name.
-        temp.name = dropItem.item.name;
-        temp.transform.position = pos;
+        pickup.name = dropItem.item.name;
+        pickup.transform.position = pos;
     }
 
 

@@ -75,7 +75,7 @@ public class Global
     /// found and unlocked. If the id isn't found, currentHero keeps its old value.
     /// </summary>
     public static bool UpdateCurrentHero() {
-        bool temp = false;
+        bool isUnlocked = false;
         for (int i = 0; i < playerData.herosList.Count;i++ )
         {
             if (selectHeroId == playerData.herosList[i].id)
@@ -83,30 +83,30 @@ public class Global
                 currentHero = playerData.herosList[i];
                 if (playerData.herosList[i].isLocked == false)
                 {
-                    temp = true;
+                    isUnlocked = true;
                 }
                 break;
             }
         }
-        return temp;
+        return isUnlocked;
     }
 
     /// <summary>
     /// Returns true when the selected id is missing or locked.
     /// </summary>
     public static bool IsLockedHero() {
-        bool temp = true;
+        bool isLocked = true;
         for (int i = 0; i < playerData.herosList.Count; i++)
         {
             if (selectHeroId == playerData.herosList[i].id)
             {
                 if (playerData.herosList[i].isLocked == false)
                 {
-                    temp = false;
+                    isLocked = false;
                 }
             }
         }
-        return temp;
+        return isLocked;
     }
 
     /// <summary>
@@ -429,9 +429,9 @@ public class Global
         // Takes a snapshot of all Global state as strings. The old file is deleted first because
         // CreateFile would otherwise append a second JSON object.
         SaveData_PlayerData spd = new SaveData_PlayerData();
-        string temp = JsonMapper.ToJson(spd);
+        string json = JsonMapper.ToJson(spd);
         DeleteFile(Application.persistentDataPath, Global.saveFile);
-        CreateFile(Application.persistentDataPath, Global.saveFile, temp);
+        CreateFile(Application.persistentDataPath, Global.saveFile, json);
     }
 }
 
@@ -482,14 +482,14 @@ public class SaveData_PlayerData
         //保存已解锁英雄数据
         for (int i = 0; i < Global.playerData.herosList.Count; i++)
         {
-            SaveData_Hero temp = new SaveData_Hero();
-            temp.HeroId = Global.playerData.herosList[i].id.ToString();
-            temp.IsLocked = Global.playerData.herosList[i].isLocked.ToString();
+            SaveData_Hero savedHero = new SaveData_Hero();
+            savedHero.HeroId = Global.playerData.herosList[i].id.ToString();
+            savedHero.IsLocked = Global.playerData.herosList[i].isLocked.ToString();
             
-            temp.KillCount = Global.playerData.herosList[i].killCount.ToString();
-            temp.Level = Global.playerData.herosList[i].level.ToString();
-            temp.StarLevel = Global.playerData.herosList[i].starLevel.ToString();
-            herosList.Add(temp);
+            savedHero.KillCount = Global.playerData.herosList[i].killCount.ToString();
+            savedHero.Level = Global.playerData.herosList[i].level.ToString();
+            savedHero.StarLevel = Global.playerData.herosList[i].starLevel.ToString();
+            herosList.Add(savedHero);
         }
         playerId = Global.playerData.playerID;
         coin = Global.playerData.coin.ToString();

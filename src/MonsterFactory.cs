@@ -50,11 +50,11 @@ public class MonsterFactory
         createMonsterCount++;
         // Sign coin flips. Because Next(n) is exclusive, the offsets reach ±(width/2 − 1) only,
         // and zero is the most likely value.
-        int api = GameInterface.rand.Next(2);
-        int napi = GameInterface.rand.Next(2);
+        int signX = GameInterface.rand.Next(2);
+        int signY = GameInterface.rand.Next(2);
         int hengzuo = 0;
         int shuxia = 0;
-        if (api > 0)
+        if (signX > 0)
         {
             hengzuo = GameInterface.rand.Next(mapMonsterInfo.mapWidth / 2);                  //生成一个怪物召唤油烧位置
         }
@@ -63,7 +63,7 @@ public class MonsterFactory
             hengzuo = -GameInterface.rand.Next(mapMonsterInfo.mapWidth / 2);                  //生成一个怪物召唤油烧位置
         }
 
-        if (napi > 0)
+        if (signY > 0)
         {
             shuxia = GameInterface.rand.Next(mapMonsterInfo.mapHeight / 2);                  //生成一个怪物召唤油烧位置
         }

@@ -6,9 +6,9 @@ public class MoveControl : MonoBehaviour
 {
     private MoveForDirection mforDirection;
     private TextMesh tm;
-    private Vector2 touchPostion;
-    private Vector2 playerPostion;
-    private Vector2 touchPostionOffset;
+    private Vector2 touchPosition;
+    private Vector2 playerPosition;
+    private Vector2 touchPositionOffset;
     private bool isChange;              // 地图是否切换完成。
     private float time;
     private float touchX;
@@ -18,7 +18,7 @@ public class MoveControl : MonoBehaviour
     {
         mforDirection = this.gameObject.GetComponent<MoveForDirection>();
         // Screen centre, used as the origin for touch offsets.
-        touchPostionOffset = new Vector2(Screen.width / 2, Screen.height / 2);
+        touchPositionOffset = new Vector2(Screen.width / 2, Screen.height / 2);
     }
 	
 
@@ -43,7 +43,7 @@ public class MoveControl : MonoBehaviour
 
     void Update()
     {
-        playerPostion = new Vector2(GameInterface.player.gameObject.transform.position.x, GameInterface.player.gameObject.transform.position.y);
+        playerPosition = new Vector2(GameInterface.player.gameObject.transform.position.x, GameInterface.player.gameObject.transform.position.y);
         // The camera follows the object this script is attached to, at a fixed z of -5.
         Camera.main.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -5f);
 

@@ -65,7 +65,7 @@ public class Node : MonoBehaviour
 
     //阴影
 
-    private GameObject yy;
+    private GameObject shadow;
     //是否主角
     public bool isPlayer = false;
     //最大血量
@@ -122,11 +122,11 @@ public class Node : MonoBehaviour
         this.fr.flashTime = 0.5f;
 
         //阴影
-        yy = Instantiate(Resources.Load("yinyingPFB")) as GameObject;
-        yy.transform.parent = this.gameObject.transform;
-        yy.transform.position = this.gameObject.transform.position;
+        shadow = Instantiate(Resources.Load("yinyingPFB")) as GameObject;
+        shadow.transform.parent = this.gameObject.transform;
+        shadow.transform.position = this.gameObject.transform.position;
         // The shadow sits 0.03 below the body. Its z here is replaced every frame by Update.
-        yy.transform.position = new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y - 0.03f, -4f);
+        shadow.transform.position = new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y - 0.03f, -4f);
 
 
         deceleration = Instantiate(Resources.Load("怪物风_缠绕")) as GameObject;
@@ -185,7 +185,7 @@ public class Node : MonoBehaviour
         }
 
         // The shadow is held at z = 100 so it always sorts on the far side of every body.
-        yy.transform.position = new Vector3(yy.transform.position.x, yy.transform.position.y, 100f);
+        shadow.transform.position = new Vector3(shadow.transform.position.x, shadow.transform.position.y, 100f);
         // The slow effect stays 0.1 below the body's z, so it sorts with its own body rather than
         // the scene.
         deceleration.transform.position = new Vector3(deceleration.transform.position.x, deceleration.transform.position.y, this.gameObject.transform.position.z - 0.1f);
@@ -202,18 +202,18 @@ public class Node : MonoBehaviour
         isFrozen = frozen;
         if (isFrozen)
         {
-            GameObject ddd = Instantiate(Resources.Load("系统冰冻状态PFB")) as GameObject;
-            ddd.transform.parent = this.gameObject.transform;
-            ddd.transform.position = this.gameObject.transform.position;
+            GameObject freezeEffect = Instantiate(Resources.Load("系统冰冻状态PFB")) as GameObject;
+            freezeEffect.transform.parent = this.gameObject.transform;
+            freezeEffect.transform.position = this.gameObject.transform.position;
         }
         else
         {
             // Instantiate appends "(Clone)" to the name, so this is the only name that finds the
             // freeze effect.
-            Transform aaa = this.gameObject.transform.Find("系统冰冻状态PFB(Clone)");
-            if (aaa != null)
+            Transform freezeEffect = this.gameObject.transform.Find("系统冰冻状态PFB(Clone)");
+            if (freezeEffect != null)
             {
-                Destroy(aaa.gameObject);
+                Destroy(freezeEffect.gameObject);
             }
         }
 
@@ -347,10 +347,10 @@ public class Node : MonoBehaviour
 
 
         // Any hit that gets past the shield charges removes the shield visual.
-        Transform aaa = this.gameObject.transform.Find("系统加防状态PFB(Clone)");
-        if (aaa != null)
+        Transform shieldEffect = this.gameObject.transform.Find("系统加防状态PFB(Clone)");
+        if (shieldEffect != null)
         {
-            Destroy(aaa.gameObject);
+            Destroy(shieldEffect.gameObject);
         }
 
 
@@ -417,15 +417,15 @@ public class Node : MonoBehaviour
             return;
         }
         //攻击对象
-        GameObject ao = bullet.controller;
-        if (ao == null)
+        GameObject attacker = bullet.controller;
+        if (attacker == null)
         {
             return;
         }
 
         // Only bullets owned by an object with a different tag hurt this node, so there is no
         // friendly fire. The owner must carry a Node.
-        if (other.tag.Equals("bullet") && !ao.tag.Equals(this.gameObject.transform.tag))
+        if (other.tag.Equals("bullet") && !attacker.tag.Equals(this.gameObject.transform.tag))
         {
 
             if (Global.freeMove > 0)
@@ -434,14 +434,14 @@ public class Node : MonoBehaviour
                 return;
             }
 
-            Transform aaa = this.gameObject.transform.Find("系统加防状态PFB(Clone)");
-            if (aaa != null)
+            Transform shieldEffect = this.gameObject.transform.Find("系统加防状态PFB(Clone)");
+            if (shieldEffect != null)
             {
-                Destroy(aaa.gameObject);
+                Destroy(shieldEffect.gameObject);
             }
 
             //计算攻击力
-            int real = ao.GetComponent<Node>().attackPower - defense;
+            int real = attacker.GetComponent<Node>().attackPower - defense;
             if (real < 0) real = 0;
 
             //扣血

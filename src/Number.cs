@@ -91,14 +91,14 @@ public class Number : MonoBehaviour
 
     private string DelNumber(string number)
     {
-        string temp = string.Empty;
+        string rest = string.Empty;
         for (int i = 0; i < number.Length; i++)
         {
             if (i == 0) continue;
-            temp += number[i];
+            rest += number[i];
         }
 
-        return temp;
+        return rest;
     }
 
     private void Set(int n)

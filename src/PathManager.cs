@@ -48,9 +48,9 @@ public class PathManager
         }
         else
         {
-            PathPoint lLink = GetPathPoint();
-            lLink.father = second;
-            second = lLink;
+            PathPoint newPoint = GetPathPoint();
+            newPoint.father = second;
+            second = newPoint;
         }
         head.father = second;
 

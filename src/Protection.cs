@@ -18,9 +18,9 @@ public class Protection : MonoBehaviour
             // stack.
             if (GameInterface.player.nodes[0].gameObject.transform.Find("系统加防状态PFB(Clone)") == null)
             {
-                GameObject ddd = Instantiate(Resources.Load("系统加防状态PFB")) as GameObject;
-                ddd.transform.parent = GameInterface.player.nodes[0].gameObject.transform;
-                ddd.transform.position = GameInterface.player.nodes[0].gameObject.transform.position;
+                GameObject shieldEffect = Instantiate(Resources.Load("系统加防状态PFB")) as GameObject;
+                shieldEffect.transform.parent = GameInterface.player.nodes[0].gameObject.transform;
+                shieldEffect.transform.position = GameInterface.player.nodes[0].gameObject.transform.position;
             }
 
 

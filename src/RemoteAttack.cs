@@ -58,15 +58,15 @@ public class RemoteAttack : AttackMode {
 				if (enemy == null) {
 						return false;
 				}
-		GameObject bll = Object.Instantiate(bullet);
-		Bullet b = bll.GetComponent<Bullet>();
+		GameObject bulletObject = Object.Instantiate(bullet);
+		Bullet b = bulletObject.GetComponent<Bullet>();
 		// A non-kinematic body with no gravity and a trigger collider makes the bullet report
 		// overlaps without falling or bouncing.
-		Rigidbody2D bodyr = bll.AddComponent<Rigidbody2D> ();
-						bodyr.isKinematic = false;
-		bodyr.gravityScale = 0;
-		bll.AddComponent<BoxCollider2D> ().isTrigger = true;
-		bll.tag = "bullet";
+		Rigidbody2D body = bulletObject.AddComponent<Rigidbody2D> ();
+						body.isKinematic = false;
+		body.gravityScale = 0;
+		bulletObject.AddComponent<BoxCollider2D> ().isTrigger = true;
+		bulletObject.tag = "bullet";
 		b.SetController(gameObject);
 		// The heading is the raw offset at firing time and is not normalized here.
 		Vector3 f = enemy.transform.position-gameObject.transform.position;
@@ -94,13 +94,13 @@ public class RemoteAttack : AttackMode {
 		if (enemy == null) {
 			return false; 
 		}
-		GameObject bll = Object.Instantiate(bullet);
-		Bullet b = bll.GetComponent<Bullet>();
-		Rigidbody2D bodyr = bll.AddComponent<Rigidbody2D> ();
-		bodyr.isKinematic = false;
-		bodyr.gravityScale = 0;
-		bll.AddComponent<BoxCollider2D> ().isTrigger = true;
-		bll.tag = "bullet";
+		GameObject bulletObject = Object.Instantiate(bullet);
+		Bullet b = bulletObject.GetComponent<Bullet>();
+		Rigidbody2D body = bulletObject.AddComponent<Rigidbody2D> ();
+		body.isKinematic = false;
+		body.gravityScale = 0;
+		bulletObject.AddComponent<BoxCollider2D> ().isTrigger = true;
+		bulletObject.tag = "bullet";
 		b.SetController(gameObject);
 		Vector3 f = enemy.transform.position-gameObject.transform.position;
 		b.SetForward (f);

@@ -66,7 +66,7 @@ public class SelectCount : MonoBehaviour {
         selectCount = Global.selectHeroId % 10 - 1;
         // Must run before any Global.currentHero read; when it returns false, currentHero is not
         // used and placeholder values are shown instead.
-        bool enable = Global.UpdateCurrentHero();
+        bool isUnlocked = Global.UpdateCurrentHero();
         // Pulls the market panel forward and pushes the other three panels back, then clears the
         // flag so the market only opens directly once.
         if (Global.StartScene_IsOpenMarket) //直接打开市场
@@ -86,7 +86,7 @@ public class SelectCount : MonoBehaviour {
         for (int i = 0; i < Star15.Length; i++) {
             Star15[i].transform.localPosition = new Vector3(Star15[i].transform.localPosition.x, Star15[i].transform.localPosition.y, -2.5f);
         }
-        if (enable) {
+        if (isUnlocked) {
             // Must run before the loops below: it also resets the name and perk texts.
             ShowStarUPTips(selectCount, Global.currentHero.starLevel);
             if (Global.currentHero.starLevel >= 1) {
@@ -139,7 +139,7 @@ public class SelectCount : MonoBehaviour {
         for (int i = 0; i < star.Length; i++) {
             star[i].transform.localPosition = new Vector3(star[i].transform.localPosition.x, star[i].transform.localPosition.y, -0.5f);
         }
-        if (enable)
+        if (isUnlocked)
         {
             for (int i = 0; i < Global.currentHero.starLevel; i++)
             {
@@ -171,41 +171,41 @@ public class SelectCount : MonoBehaviour {
         // The selected hero goes in the first slot and the next three ids, wrapping past the last
         // hero to index 0, fill the other three slots and their buttons. With 8 heroes and
         // selection 6 the buttons get indices 7, 0, 1.
-        int num = selectCount;
-        selectHero_1[num].transform.localPosition = new Vector3(selectHero_1[num].transform.localPosition.x, selectHero_1[num].transform.localPosition.y, -1.5f);
+        int heroIndex = selectCount;
+        selectHero_1[heroIndex].transform.localPosition = new Vector3(selectHero_1[heroIndex].transform.localPosition.x, selectHero_1[heroIndex].transform.localPosition.y, -1.5f);
         if (!Global.IsLockedHero())
         {
-            TouXiang[num].transform.localPosition = new Vector3(TouXiang[num].transform.localPosition.x, TouXiang[num].transform.localPosition.y, -0.5f);
+            TouXiang[heroIndex].transform.localPosition = new Vector3(TouXiang[heroIndex].transform.localPosition.x, TouXiang[heroIndex].transform.localPosition.y, -0.5f);
         }else{
-            TouXiang_Black[num].transform.localPosition = new Vector3(TouXiang_Black[num].transform.localPosition.x, TouXiang_Black[num].transform.localPosition.y, -0.5f);
+            TouXiang_Black[heroIndex].transform.localPosition = new Vector3(TouXiang_Black[heroIndex].transform.localPosition.x, TouXiang_Black[heroIndex].transform.localPosition.y, -0.5f);
         }
-        num++;
-        if (num >= selectHero_1.Length)
+        heroIndex++;
+        if (heroIndex >= selectHero_1.Length)
         {
-            num = 0;
+            heroIndex = 0;
         }
-        selectHero_2[num].transform.localPosition = new Vector3(selectHero_2[num].transform.localPosition.x, selectHero_2[num].transform.localPosition.y, -1.5f);
-        StartScene_Button_SelectHero temp = Button_SelectHero_1.GetComponent<StartScene_Button_SelectHero>();
+        selectHero_2[heroIndex].transform.localPosition = new Vector3(selectHero_2[heroIndex].transform.localPosition.x, selectHero_2[heroIndex].transform.localPosition.y, -1.5f);
+        StartScene_Button_SelectHero button = Button_SelectHero_1.GetComponent<StartScene_Button_SelectHero>();
         // Turns the wrapped index back into a hero id, e.g. 2 gives 110103.
-        temp.selectHeroId = 110101 + num;
+        button.selectHeroId = 110101 + heroIndex;
 
-        num++;
-        if (num >= selectHero_1.Length)
+        heroIndex++;
+        if (heroIndex >= selectHero_1.Length)
         {
-            num = 0;
+            heroIndex = 0;
         }
-        selectHero_3[num].transform.localPosition = new Vector3(selectHero_3[num].transform.localPosition.x, selectHero_3[num].transform.localPosition.y, -1.5f);
-        temp = Button_SelectHero_2.GetComponent<StartScene_Button_SelectHero>();
-        temp.selectHeroId = 110101 + num;
+        selectHero_3[heroIndex].transform.localPosition = new Vector3(selectHero_3[heroIndex].transform.localPosition.x, selectHero_3[heroIndex].transform.localPosition.y, -1.5f);
+        button = Button_SelectHero_2.GetComponent<StartScene_Button_SelectHero>();
+        button.selectHeroId = 110101 + heroIndex;
 
-        num++;
-        if (num >= selectHero_1.Length)
+        heroIndex++;
+        if (heroIndex >= selectHero_1.Length)
         {
-            num = 0;
+            heroIndex = 0;
         }
-        selectHero_4[num].transform.localPosition = new Vector3(selectHero_4[num].transform.localPosition.x, selectHero_4[num].transform.localPosition.y, -1.5f);
-        temp = Button_SelectHero_3.GetComponent<StartScene_Button_SelectHero>();
-        temp.selectHeroId = 110101 + num;
+        selectHero_4[heroIndex].transform.localPosition = new Vector3(selectHero_4[heroIndex].transform.localPosition.x, selectHero_4[heroIndex].transform.localPosition.y, -1.5f);
+        button = Button_SelectHero_3.GetComponent<StartScene_Button_SelectHero>();
+        button.selectHeroId = 110101 + heroIndex;
         
     }
     /// <summary>
@@ -493,9 +493,9 @@ public class SelectCount : MonoBehaviour {
         for (int i = 0; i < MaketStar_1.Length; i++) {
             MaketStar_1[i].transform.localPosition = new Vector3(MaketStar_1[i].transform.localPosition.x, MaketStar_1[i].transform.localPosition.y, 1);
         }
-        int num = Global.GetItemIdToLevel(1);
-        if (num >= 1 && num <= 5) {
-            for (int i = 0; i < num; i++) {
+        int itemLevel = Global.GetItemIdToLevel(1);
+        if (itemLevel >= 1 && itemLevel <= 5) {
+            for (int i = 0; i < itemLevel; i++) {
                 MaketStar_1[i].transform.localPosition = new Vector3(MaketStar_1[i].transform.localPosition.x, MaketStar_1[i].transform.localPosition.y, -1);
             }
         }
@@ -503,9 +503,9 @@ public class SelectCount : MonoBehaviour {
         for (int i = 0; i < MaketStar_2.Length; i++) {
             MaketStar_2[i].transform.localPosition = new Vector3(MaketStar_2[i].transform.localPosition.x, MaketStar_2[i].transform.localPosition.y, 1);
         }
-        num = Global.GetItemIdToLevel(2);
-        if (num >= 1 && num <= 5) {
-            for (int i = 0; i < num; i++) {
+        itemLevel = Global.GetItemIdToLevel(2);
+        if (itemLevel >= 1 && itemLevel <= 5) {
+            for (int i = 0; i < itemLevel; i++) {
                 MaketStar_2[i].transform.localPosition = new Vector3(MaketStar_2[i].transform.localPosition.x, MaketStar_2[i].transform.localPosition.y, -1);
             }
         }
@@ -514,9 +514,9 @@ public class SelectCount : MonoBehaviour {
         for (int i = 0; i < MaketStar_3.Length; i++) {
             MaketStar_3[i].transform.localPosition = new Vector3(MaketStar_3[i].transform.localPosition.x, MaketStar_3[i].transform.localPosition.y, 1);
         }
-        num = Global.GetItemIdToLevel(3);
-        if (num >= 1 && num <= 5) {
-            for (int i = 0; i < num; i++) {
+        itemLevel = Global.GetItemIdToLevel(3);
+        if (itemLevel >= 1 && itemLevel <= 5) {
+            for (int i = 0; i < itemLevel; i++) {
                 MaketStar_3[i].transform.localPosition = new Vector3(MaketStar_3[i].transform.localPosition.x, MaketStar_3[i].transform.localPosition.y, -1);
             }
         }
@@ -525,9 +525,9 @@ public class SelectCount : MonoBehaviour {
         for (int i = 0; i < MaketStar_4.Length; i++) {
             MaketStar_4[i].transform.localPosition = new Vector3(MaketStar_4[i].transform.localPosition.x, MaketStar_4[i].transform.localPosition.y, 1);
         }
-        num = Global.GetItemIdToLevel(4);
-        if (num >= 1 && num <= 5) {
-            for (int i = 0; i < num; i++) {
+        itemLevel = Global.GetItemIdToLevel(4);
+        if (itemLevel >= 1 && itemLevel <= 5) {
+            for (int i = 0; i < itemLevel; i++) {
                 MaketStar_4[i].transform.localPosition = new Vector3(MaketStar_4[i].transform.localPosition.x, MaketStar_4[i].transform.localPosition.y, -1);
             }
         }
@@ -535,9 +535,9 @@ public class SelectCount : MonoBehaviour {
         for (int i = 0; i < MaketStar_5.Length; i++) {
             MaketStar_5[i].transform.localPosition = new Vector3(MaketStar_5[i].transform.localPosition.x, MaketStar_5[i].transform.localPosition.y, 1);
         }
-        num = Global.GetItemIdToLevel(5);
-        if (num >= 0 && num <= 5) {
-            for (int i = 0; i < num; i++) {
+        itemLevel = Global.GetItemIdToLevel(5);
+        if (itemLevel >= 0 && itemLevel <= 5) {
+            for (int i = 0; i < itemLevel; i++) {
                 MaketStar_5[i].transform.localPosition = new Vector3(MaketStar_5[i].transform.localPosition.x, MaketStar_5[i].transform.localPosition.y, -1);
             }
         }
@@ -546,9 +546,9 @@ public class SelectCount : MonoBehaviour {
         for (int i = 0; i < MaketStar_6.Length; i++) {
             MaketStar_6[i].transform.localPosition = new Vector3(MaketStar_6[i].transform.localPosition.x, MaketStar_6[i].transform.localPosition.y, 1);
         }
-        num = Global.GetItemIdToLevel(6);
-        if (num >= 0 && num <= 5) {
-            for (int i = 0; i < num; i++) {
+        itemLevel = Global.GetItemIdToLevel(6);
+        if (itemLevel >= 0 && itemLevel <= 5) {
+            for (int i = 0; i < itemLevel; i++) {
                 MaketStar_6[i].transform.localPosition = new Vector3(MaketStar_6[i].transform.localPosition.x, MaketStar_6[i].transform.localPosition.y, -1);
             }
         }
@@ -557,9 +557,9 @@ public class SelectCount : MonoBehaviour {
         for (int i = 0; i < MaketStar_7.Length; i++) {
             MaketStar_7[i].transform.localPosition = new Vector3(MaketStar_7[i].transform.localPosition.x, MaketStar_7[i].transform.localPosition.y, 1);
         }
-        num = Global.GetItemIdToLevel(7);
-        if (num >= 0 && num <= 5) {
-            for (int i = 0; i < num; i++) {
+        itemLevel = Global.GetItemIdToLevel(7);
+        if (itemLevel >= 0 && itemLevel <= 5) {
+            for (int i = 0; i < itemLevel; i++) {
                 MaketStar_7[i].transform.localPosition = new Vector3(MaketStar_7[i].transform.localPosition.x, MaketStar_7[i].transform.localPosition.y, -1);
             }
         }

@@ -36,23 +36,23 @@ public class SelectHerosRight : MonoBehaviour {
         ShowHero();
     }
     private void ShowHero(){
-        SelectCount temp = selectCount.GetComponent<SelectCount>();
-        StartMap startMaptemp = startMap.GetComponent<StartMap>();//获取StartMap组件
+        SelectCount selection = selectCount.GetComponent<SelectCount>();
+        StartMap startMapScript = startMap.GetComponent<StartMap>();//获取StartMap组件
 
         // A selection with no loaded hero, such as the skipped ids, is not enlarged.
-        if (startMaptemp.dictHeros.ContainsKey(temp.selectCount))
+        if (startMapScript.dictHeros.ContainsKey(selection.selectCount))
         { 
-            GameObject tempHero = startMaptemp.dictHeros[temp.selectCount];
-            tempHero.transform.localScale = new Vector3(8.0f, 8.0f, 1.0f);
+            GameObject selectedHero = startMapScript.dictHeros[selection.selectCount];
+            selectedHero.transform.localScale = new Vector3(8.0f, 8.0f, 1.0f);
         }
         
         for(int i = 110101; i < 110109; i++){
             // 110106 and 110108 are never added to dictHeros by StartMap, so they must be skipped
             // here or the indexer throws KeyNotFoundException.
-            if (i == temp.selectCount || i == 110106 || i == 110108) {
+            if (i == selection.selectCount || i == 110106 || i == 110108) {
                 continue;
             }
-            startMaptemp.dictHeros[i].transform.localScale = new Vector3(4.0f, 4.0f, 1.0f);
+            startMapScript.dictHeros[i].transform.localScale = new Vector3(4.0f, 4.0f, 1.0f);
         }
     }
 }

@@ -24,19 +24,19 @@ public class StartScene_EnterWaitScene : MonoBehaviour
         // The party is rebuilt with only the selected hero. It is replaced before the unlock
         // check, so a refused entry leaves it empty.
         Global.currentHerosList = new List<Hero>();
-        Hero temp = new Hero();
-        temp.id = Global.selectHeroId;
-        temp.level = 1;
-        temp.starLevel = 1;
+        Hero hero = new Hero();
+        hero.id = Global.selectHeroId;
+        hero.level = 1;
+        hero.starLevel = 1;
         // A hero missing from the saved list counts as locked. A found hero takes its saved level
         // and star rank over these defaults.
         bool isCanUse = false;
         for (int i = 0; i < Global.playerData.herosList.Count; i++)
         {
-            if (Global.playerData.herosList[i].id == temp.id)
+            if (Global.playerData.herosList[i].id == hero.id)
             {
-                temp.level = Global.playerData.herosList[i].level;
-                temp.starLevel = Global.playerData.herosList[i].starLevel;
+                hero.level = Global.playerData.herosList[i].level;
+                hero.starLevel = Global.playerData.herosList[i].starLevel;
                 if (Global.playerData.herosList[i].isLocked == false)
                 {
                     isCanUse = true;
@@ -49,7 +49,7 @@ public class StartScene_EnterWaitScene : MonoBehaviour
             GameInterface.ShowDialog("此英雄未解锁", null, null, true, -90);
             return;
         }
-        Global.currentHerosList.Add(temp);
+        Global.currentHerosList.Add(hero);
         Global.currentHerosIdList = new List<int>();
         Global.currentHerosIdList.Add(Global.selectHeroId);
 

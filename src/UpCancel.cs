@@ -4,8 +4,8 @@ public class UpCancel : MouseUp {
     public override void Click()
     {
         // Puts the pressed button back to z -1, then runs the parent Dialog's cancel handlers.
-        GameObject ok = transform.parent.Find("6_an2_1").gameObject;
-        ok.transform.position = new Vector3(ok.transform.position.x, ok.transform.position.y, -1f);
+        GameObject cancel = transform.parent.Find("6_an2_1").gameObject;
+        cancel.transform.position = new Vector3(cancel.transform.position.x, cancel.transform.position.y, -1f);
         transform.parent.GetComponent<Dialog>().RunCancel();
     }
 }

@@ -18,8 +18,8 @@ public class UpDirection : AttackDirection {
 	public override bool IsAttack(GameObject attackTarget){
 
 		Vector3 p = attackTarget.transform.position - gameObject.transform.position;
-		float retul = GetCoefficientForward (p, gameObject.GetComponent<Node> ().forward);
-		if (retul >= attackOffset) {
+		float coefficient = GetCoefficientForward (p, gameObject.GetComponent<Node> ().forward);
+		if (coefficient >= attackOffset) {
 			return true;
 			
 		}
