@@ -130,7 +130,8 @@ public abstract class BattleTest : GameTest
 }
 
 /// <summary>
-/// Jobs 14-21, the battle's ads (23), its analytics (24) and the screen fit (26), as the map scenes
+/// Steering, walls, monsters, combat, drops, waves, defeat and pause, the battle's ads, its analytics
+/// and the screen fit, as the map scenes
 /// join the scripts.
 /// </summary>
 public class BattleJobTests : BattleTest

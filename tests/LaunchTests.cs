@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-3 and the log: the LoadMap scene, its login (Send_1001 offline) and tutorial.</summary>
+/// <summary>The LoadMap scene, its login (Send_1001 offline), its tutorial and the log.</summary>
 public class LaunchTests : GameTest
 {
     static float Z(string path)

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 4-13 and 22 and the menu's ads: the scenes startMap and WaitMap as the example joins them,
+/// The menu, its panels, ads and dialogs: the scenes startMap and WaitMap as the example joins them,
 /// then the prices, caps, profit, unlocks and refusals those jobs rest on.
 /// </summary>
 public class MenuTests : GameTest

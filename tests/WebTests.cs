@@ -10,7 +10,7 @@ using GameServer;
 using Xunit;
 
 /// <summary>
-/// Job 25: web mode. HttpManager's six requests go to the game-server stand-in on a free 127.0.0.1
+/// Web mode: HttpManager's six requests go to the game-server stand-in on a free 127.0.0.1
 /// port and their answers land in Global.
 /// </summary>
 public class WebTests : GameTest, IClassFixture<WebTests.ServerStandIn>
